@@ -1,0 +1,109 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using Mobile.ShoppingList.Aspects.Validation;
+
+[ParameterValidation]
+public sealed partial class ItemList : ICollection<ValidatedItem>, ICollection
+{
+
+    private List<ValidatedItem> items;
+
+    public ItemList()
+    {
+        IEnumerable<ValidatedItem> stores = ShoppingListRepository.GetStores();
+        items = new List<ValidatedItem>(stores);
+    }
+
+    public ValidatedItem this[int index]
+    {
+        get
+        {
+            return items[index];
+        }
+        set
+        {
+            items[index] = value;
+        }
+    }
+
+    public void ValidateItem(ValidatedItem item)
+    {
+        int i;
+        ShoppingListRepository.UpdateStore(item);
+        // Product links are cleared before relinking, so running this twice for the same store
+        // does not leave duplicate links.
+        ShoppingListRepository.ClearStoreProducts(item);
+        // Links only the products currently in the detail; one with none ends up with no links.
+        for (i = 0; i < item.GetDetail().Count; i++) ShoppingListRepository.LinkProductToStore(item.ea(), item.GetDetail().dl(i).dq().du());
+    }
+
+    public void CopyTo(System.Array array, int index)
+    {
+        ValidatedItem[] newArray = items.ToArray();
+        newArray.CopyTo(array, index);
+    }
+
+    public object SyncRoot
+    {
+        get
+        {
+            // Each call locks on a fresh array, so two callers never share this sync root.
+            ValidatedItem[] newArray = items.ToArray();
+            return newArray.SyncRoot;
+        }
+    }
+
+    public IEnumerator GetEnumerator()
+    {
+        return (IEnumerator) items.GetEnumerator();
+    }
+
+    public void Add(ValidatedItem item)
+    {
+        int i;
+        // Saved before linking products, so links refer to a stored store.
+        ShoppingListRepository.SaveStore(item);
+        for (i = 0; i < item.GetDetail().Count; i++) ShoppingListRepository.LinkProductToStore(item.ea(), item.GetDetail().dl(i).dq().du());
+        items.Add(item);
+    }
+
+    public void Clear()
+    {
+        // Clearing is refused so stores are never dropped in memory only.
+        throw new NotSupportedException();
+    }
+
+    public void CopyTo(ValidatedItem[] array, int index)
+    {
+        items.CopyTo(array, index);
+    }
+
+    IEnumerator<ValidatedItem> IEnumerable<ValidatedItem>.GetEnumerator()
+    {
+        return items.GetEnumerator();
+    }
+}
+
+[ComVisible(true),
+AttributeUsage(AttributeTargets.Assembly, AllowMultiple = false, Inherited = false)]
+[ParameterValidation]
+internal sealed class FeatureFlagAttribute : Attribute
+{
+
+    private bool flag;
+
+    private bool enabled;
+
+    public FeatureFlagAttribute(bool value)
+    {
+        flag = value;
+        enabled = true;
+    }
+
+    public void SetEnabled(bool value)
+    {
+        enabled = value;
+    }
+}

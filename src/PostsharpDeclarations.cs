@@ -1,0 +1,3 @@
+using Mobile.ShoppingList.Aspects.Validation;
+
+[assembly: ValidationAspect]        // Specifies that all arguments will be validated

@@ -1,0 +1,108 @@
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// This class stores <see cref="ItemPair"/> objects.
+/// </summary>
+public sealed partial class ItemCollection2 : ICollection<ItemPair>, ICollection
+{
+    #region Private members
+
+    // Collection with the item pairs
+    private List<ItemPair> innerList;
+
+    #endregion
+
+    #region Class constructor
+
+    /// <summary>
+    /// Initializes a new instance of the <see cref="ItemCollection2"/> class. 
+    /// </summary>
+    /// <param name="item">Item whose store product entries are loaded.</param>
+    public ItemCollection2(ValidatedItem item)
+    {
+        // The repository result is enumerated once here, so the collection holds a snapshot of the
+        // entries present at construction; later changes in storage are not reflected.
+        IEnumerable<ItemPair> entries = ShoppingListRepository.GetStoreProductEntries(item);
+        // The list is copied from the sequence, so adding to or clearing this collection never
+        // alters what the repository returned.
+        this.innerList = new List<ItemPair>(entries);
+    }
+
+    #endregion
+
+    #region ICollection<ItemPair> Members
+
+    /// <summary>
+    /// Copies the elements of the <see cref="T:System.Collections.Generic.ICollection`1"/> to an <see cref="T:System.Array"/>, starting at a particular <see cref="T:System.Array"/> index.
+    /// </summary>
+    /// <param name="array">The one-dimensional <see cref="T:System.Array"/> that is the destination of the elements copied from <see cref="T:System.Collections.Generic.ICollection`1"/>. The <see cref="T:System.Array"/> must have zero-based indexing.</param>
+    /// <param name="arrayIndex">The zero-based index in <paramref name="array"/> at which copying begins.</param>
+    public void CopyTo(System.Array array, int arrayIndex)
+    {
+        // The array overload goes through a temporary array so the non-generic Array.CopyTo can
+        // handle any compatible destination array type.
+        this.innerList.ToArray().CopyTo(array, arrayIndex);
+    }
+
+    /// <summary>
+    /// Gets an object that can be used to synchronize access to the <see cref="T:System.Collections.ICollection"/>.
+    /// </summary>
+    /// <returns>An object that can be used to synchronize access to the <see cref="T:System.Collections.ICollection"/>.</returns>
+    public object SyncRoot
+    {
+        // Each call returns the root of a fresh temporary array, so two callers never get the same
+        // object and locking on it does not coordinate access.
+        get { return this.innerList.ToArray().SyncRoot; }
+    }
+
+    /// <summary>
+    /// Adds an item to the <see cref="T:System.Collections.Generic.ICollection`1"/>.
+    /// </summary>
+    /// <param name="item">The object to add to the <see cref="T:System.Collections.Generic.ICollection`1"/>.</param>
+    /// <exception cref="T:System.NotSupportedException">The <see cref="T:System.Collections.Generic.ICollection`1"/> is read-only.</exception>
+    public void Add(ItemPair item)
+    {
+        // Duplicates and null are accepted, because List.Add checks neither.
+        this.innerList.Add(item);
+    }
+
+    /// <summary>
+    /// Removes all items from the <see cref="T:System.Collections.Generic.ICollection`1"/>.
+    /// </summary>
+    /// <exception cref="T:System.NotSupportedException">The <see cref="T:System.Collections.Generic.ICollection`1"/> is read-only.</exception>
+    public void Clear()
+    {
+        this.innerList.Clear();
+    }
+
+    /// <summary>
+    /// Copies to.
+    /// </summary>
+    /// <param name="shoppingListCollectionProductListsArray">The shopping list collection product lists array.</param>
+    /// <param name="arrayIndex">Index of the array.</param>
+    public void CopyTo(ItemPair[] shoppingListCollectionProductListsArray, int arrayIndex)
+    {
+        // The destination must have room from arrayIndex for every entry, otherwise List.CopyTo
+        // throws.
+        this.innerList.CopyTo(shoppingListCollectionProductListsArray, arrayIndex);
+    }
+
+    #endregion
+
+    #region IEnumerable Members
+
+    /// <summary>
+    /// Returns an enumerator that iterates through the collection.
+    /// </summary>
+    /// <returns>
+    /// A <see cref="T:System.Collections.IEnumerator"/> that can be used to iterate through the collection.
+    /// </returns>
+    public IEnumerator GetEnumerator()
+    {
+        // The enumerator is invalidated if Add or Clear runs during iteration.
+        return this.innerList.GetEnumerator();
+    }
+
+    #endregion
+}

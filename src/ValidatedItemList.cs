@@ -1,0 +1,106 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Mobile.ShoppingList.Aspects.Validation;
+
+[ParameterValidation]
+public sealed class ValidatedItemList : ICollection<ImportedItem>, ICollection
+{
+    List<ImportedItem> _items;
+    public ValidatedItemList(ShoppingItem shopping)
+    {
+        // Items are copied from storage once, here. Later changes in storage are not reflected in
+        // this list.
+        this._items = new List<ImportedItem>(ShoppingListRepository.GetProductsByCategory(shopping));
+    }
+
+    public ImportedItem GetItem(int index)
+    {
+        return this._items[index];
+    }
+
+    public void SetItem(int index, ImportedItem value)
+    {
+        this._items[index] = value;
+    }
+
+    public void CheckItem(ImportedItem item)
+    {
+        // Only storage is updated. The in-memory list already holds this reference and is left
+        // untouched.
+        ShoppingListRepository.UpdateProduct(item);
+    }
+
+    public void Add(ImportedItem item)
+    {
+        // Storage is written first. If SaveProduct throws, the item never reaches the in-memory
+        // list, so the list holds no unsaved item.
+        ShoppingListRepository.SaveProduct(item);
+
+        this._items.Add(item);
+    }
+    public void CopyTo(System.Array array, int index)
+    {
+        // Copying into a typed array first lets Array.CopyTo check element types against the
+        // target array.
+        ImportedItem[] items = this._items.ToArray();
+        items.CopyTo(array, index);
+    }
+    public object SyncRoot
+    {
+        get
+        {
+            ImportedItem[] items = this._items.ToArray();
+            return items.SyncRoot;
+        }
+
+    }
+
+    public IEnumerator GetEnumerator()
+    {
+        return (IEnumerator)this._items.GetEnumerator();
+    }
+
+    public void Clear()
+    {
+        // Items cannot be removed from this list, only loaded again through a new instance.
+        throw new System.NotSupportedException();
+    }
+
+    public void CopyTo(ImportedItem[] array, int index)
+    {
+        this._items.CopyTo(array, index);
+    }
+
+    bool ICollection<ImportedItem>.Contains(ImportedItem item)
+    {
+        return this._items.Contains(item);
+    }
+
+    bool ICollection<ImportedItem>.Remove(ImportedItem item)
+    {
+        throw new System.NotSupportedException();
+    }
+
+    public int Count
+    {
+        get
+        {
+            return this._items.Count;
+        }
+    }
+    public bool IsReadOnly
+    {
+        get { return true; }
+    }
+
+    System.Collections.Generic.IEnumerator<ImportedItem> System.Collections.Generic.IEnumerable<ImportedItem>.GetEnumerator()
+    {
+        return this._items.GetEnumerator();
+    }
+
+    public bool IsSynchronized
+    {
+        get { return false; }
+    }
+}

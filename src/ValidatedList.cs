@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Mobile.ShoppingList.Aspects.Validation;
+
+/// <summary>
+/// Custom strongly typed list class to enforce integrity constraints and keep the store in sync.
+/// </summary>
+public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.Collections.ICollection
+{
+	#region Private Attributes
+	/// <summary>
+	/// List of items.
+	/// </summary>
+	private List<ShoppingItem2> _items = null;
+	#endregion
+
+	#region Constructor
+	/// <summary>
+	/// Initializes a new instance of the <see cref="ValidatedList"/> class.
+	/// </summary>
+	/// <param name="type">The type of collection</param>
+	public ValidatedList(GroupingKind type)
+	{
+		// The source depends on the grouping kind, and any other kind fails before a list is
+		// built.
+		IEnumerable<ShoppingItem2> items;
+
+		switch (type)
+		{
+			case GroupingKind.Favourite:
+				items = ShoppingListRepository.GetShoppingLists();
+				break;
+			case GroupingKind.StandardItem:
+				items = ShoppingListRepository.GetActiveShoppingLists();
+				break;
+			case GroupingKind.Store:
+				items = ShoppingListRepository.GetShoppingListSummaries();
+				break;
+			default:
+				// A grouping kind not listed above is treated as a programming error, so no
+				// instance is created with a null list.
+				throw new InvalidProgramException();
+		}
+		// The repository result is copied once here, and later edits change only this copy unless
+		// a method also writes to the store.
+		_items = new List<ShoppingItem2>(items);
+	}
+	#endregion
+
+	#region Item Access
+	/// <summary>
+	/// Gets the item at the specified index.
+	/// </summary>
+	/// <param name="index">The index.</param>
+	/// <returns>The item.</returns>
+	[ParameterValidation]
+	public ShoppingItem2 GetItem(int index)
+	{
+		return _items[index];
+	}
+
+	/// <summary>
+	/// Sets the item at the specified index.
+	/// </summary>
+	/// <param name="index">The index.</param>
+	/// <param name="item">The item.</param>
+	[ParameterValidation]
+	public void SetItem(int index, ShoppingItem2 item)
+	{
+		_items[index] = item;
+	}
+	#endregion
+
+	#region Public Methods
+	/// <summary>
+	/// Adds the specified item.
+	/// </summary>
+	/// <param name="item">The item.</param>
+	[ParameterValidation]
+	public void Add([NotNull] ShoppingItem2 item)
+	{
+		// The store is written before the in-memory add, so a failing save leaves the list
+		// unchanged.
+		ShoppingListRepository.SaveShoppingList(item);
+		_items.Add(item);
+	}
+
+	/// <summary>
+	/// Writes the specified item back to the store.
+	/// </summary>
+	/// <param name="item">The item.</param>
+	[ParameterValidation]
+	public void Validate(ShoppingItem2 item)
+	{
+		ShoppingListRepository.UpdateShoppingList(item);
+	}
+
+	/// <summary>
+	/// Swaps the positions of the specified items.
+	/// </summary>
+	/// <param name="first">The first item.</param>
+	/// <param name="second">The second item.</param>
+	[ParameterValidation]
+	public void Swap(ShoppingItem2 first, ShoppingItem2 second)
+	{
+		int firstIndex, secondIndex;
+		// Both items must already be in the list, and an item not found throws before anything is
+		// written to the store.
+		firstIndex = _items.IndexOf(first);
+		if (firstIndex == -1)
+			throw new InvalidProgramException();
+
+		secondIndex = _items.IndexOf(second);
+		if (secondIndex == -1)
+			throw new InvalidProgramException();
+
+		// Store updates come before the in-memory swap, and the first item is written again after
+		// the second.
+		ShoppingListRepository.UpdateShoppingList(first);
+		ShoppingListRepository.UpdateShoppingList(second);
+		ShoppingListRepository.UpdateShoppingList(first);
+		// If both arguments are the same item, both indexes match and the list ends unchanged.
+		_items[firstIndex] = second;
+		_items[secondIndex] = first;
+	}
+
+	/// <summary>
+	/// Removes the invalid items from the collection.
+	/// </summary>
+	[ParameterValidation]
+	public void RemoveInvalid()
+	{
+		ShoppingListRepository.DeleteAllShoppingLists();
+
+		// The matches are copied with ToArray before removal, because removing from the list while
+		// the query enumerates it would throw.
+		IEnumerable<ShoppingItem2> invalidItems = _items.Cast<ShoppingItem2>().Where(candidate => candidate.IsInvalid());
+		foreach (ShoppingItem2 item in invalidItems.ToArray())
+		{
+			_items.Remove(item);
+		}
+	}
+
+	/// <summary>
+	/// Clears the collection.
+	/// </summary>
+	[ParameterValidation]
+	public void Clear()
+	{
+		// The store is purged before the in-memory list is cleared, so a failure leaves the items
+		// in memory.
+		ShoppingListRepository.PurgeShoppingLists();
+		_items.Clear();
+	}
+
+	/// <summary>
+	/// Copies to array.
+	/// </summary>
+	/// <param name="table">The table.</param>
+	/// <param name="index">The index.</param>
+	[ParameterValidation]
+	public void CopyTo(Array table, int index)
+	{
+		// The copy goes through a typed array so the untyped ICollection overload can reach any
+		// compatible target array.
+		ShoppingItem2[] items = _items.ToArray();
+		items.CopyTo(table, index);
+	}
+
+	/// <summary>
+	/// Gets an object that can be used to synchronize access to the <see cref="T:System.Collections.ICollection"></see>.
+	/// </summary>
+	/// <value></value>
+	public object SyncRoot
+	{
+		[ParameterValidation]
+		get
+		{
+			// Each call returns the sync root of a fresh array, so two callers never lock the same
+			// object.
+			ShoppingItem2[] items = _items.ToArray();
+			return items.SyncRoot;
+		}
+	}
+
+	/// <summary>
+	/// Returns an enumerator that iterates through a collection.
+	/// </summary>
+	/// <returns>
+	/// An <see cref="T:System.Collections.IEnumerator"></see> object that can be used to iterate through the collection.
+	/// </returns>
+	[ParameterValidation]
+	public System.Collections.IEnumerator GetEnumerator()
+	{
+		return _items.GetEnumerator();
+	}
+
+	/// <summary>
+	/// Copies to.
+	/// </summary>
+	/// <param name="items">The items.</param>
+	/// <param name="index">The index.</param>
+	[ParameterValidation]
+	public void CopyTo(ShoppingItem2[] items, int index)
+	{
+		_items.CopyTo(items, index);
+	}
+	#endregion
+
+	#region ICollection<ShoppingItem2> Members
+
+	/// <summary>
+	/// The explicit generic enumerator walks the same backing list as the non-generic one.
+	/// </summary>
+	IEnumerator<ShoppingItem2> IEnumerable<ShoppingItem2>.GetEnumerator()
+	{
+		return _items.GetEnumerator();
+	}
+
+	#endregion
+}
