@@ -11,4 +11,38 @@ public sealed class AssemblyCache
 	private AssemblyCache()
 	{
 	}
+
+	private static System.Reflection.Assembly GetAssembly()
+	{
+		if (cachedAssembly == null)
+		{
+			cachedAssembly = typeof(AssemblyCache).Assembly;
+		}
+		return cachedAssembly;
+	}
+
+	private static T GetAttribute<T>() where T : System.Attribute
+	{
+		return (T)System.Attribute.GetCustomAttribute(GetAssembly(), typeof(T));
+	}
+
+	public static string GetProductName()
+	{
+		return GetAttribute<System.Reflection.AssemblyProductAttribute>().Product;
+	}
+
+	public static System.Version GetVersion()
+	{
+		return GetAssembly().GetName().Version;
+	}
+
+	public static string GetCopyright()
+	{
+		return GetAttribute<System.Reflection.AssemblyCopyrightAttribute>().Copyright;
+	}
+
+	public static string GetCompany()
+	{
+		return GetAttribute<System.Reflection.AssemblyCompanyAttribute>().Company;
+	}
 }

@@ -161,9 +161,9 @@ public sealed class ExpandablePanel : SensePanelBase
     public override void OnMouseDown(int x, int y, ref bool handled)
     {
         base.OnMouseDown(x, y, ref handled);
-        // Each press flips the state between Expanded and Minimized. Only the state changes here;
+        // Each press flips the state between Expanded and Collapsed. Only the state changes here;
         // the new icon appears on the next render.
-        SetState(GetState() == ExpansionState.Expanded ? ExpansionState.Minimized : ExpansionState.Expanded);
+        SetState(GetState() == ExpansionState.Expanded ? ExpansionState.Collapsed : ExpansionState.Expanded);
     }
     public override void OnRender(Graphics graphics)
     {

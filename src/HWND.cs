@@ -10,6 +10,14 @@ public enum ExpansionState
 	Collapsed		// Collapse window to a small menu bar
 };
 
+/// <summary>Flags of the SHRGINFO structure passed to SHRecognizeGesture</summary>
+public enum GestureFlags
+{
+	Down = 0,
+	ReturnCommand = 1,
+	NotifyParent = 2
+}
+
 /// <summary>Manage Functions from aygshell</summary>
 internal static class ShellNativeMethods
 {

@@ -13,36 +13,57 @@ public sealed class ImportedItem
     /// </summary>
     public ImportedItem([NotNull] ShoppingItem item)
     {
-        SetPayload(item);
+        SetShoppingItem(item);
     }
 
     [ParameterValidation]
-    public void SetPageIndex(int value)
+    public void SetId(int value)
     {
         pageIndex = value;
     }
 
     [ParameterValidation]
-    public ShoppingItem GetPayload() 
+    public int GetId()
+    {
+        return pageIndex;
+    }
+
+    [ParameterValidation]
+    public ShoppingItem GetShoppingItem() 
     {
         return payload;
     }
 
     [ParameterValidation]
-    public void SetPayload(ShoppingItem value)
+    public void SetShoppingItem(ShoppingItem value)
     {
         payload = value;
     }
 
     [ParameterValidation]
-    public string GetLabel() 
+    public string GetName() 
     {
         return label;
     }
 
     [ParameterValidation]
-    public void SetLabel(string value)
+    public void SetName(string value)
     {
         label = value;
+    }
+
+    /// <summary>
+    /// Two products with the same id are the same product, so a fresh copy read from storage matches
+    /// one already held.
+    /// </summary>
+    public override bool Equals(object obj)
+    {
+        ImportedItem other = obj as ImportedItem;
+        return other != null && other.pageIndex == pageIndex;
+    }
+
+    public override int GetHashCode()
+    {
+        return pageIndex;
     }
 }

@@ -193,6 +193,27 @@ public sealed class ItemCollection
     }
 
     /// <summary>
+    /// Determines whether the collection contains the specified item.
+    /// </summary>
+    /// <param name="item">The item.</param>
+    /// <returns><c>true</c> if the item is in the collection; otherwise, <c>false</c>.</returns>
+    public bool Contains(ShoppingItem item)
+    {
+        return requiredItems.Contains(item);
+    }
+
+    /// <summary>
+    /// Deletes the specified item, and with it its products, from the repository and the list.
+    /// </summary>
+    /// <param name="item">The item.</param>
+    /// <returns><c>true</c> if the item was in the list; otherwise, <c>false</c>.</returns>
+    public bool Remove(ShoppingItem item)
+    {
+        ShoppingListRepository.DeleteCategory(item.GetQuantity());
+        return requiredItems.Remove(item);
+    }
+
+    /// <summary>
     /// Returns an enumerator that iterates through the collection.
     /// </summary>
     /// <returns>

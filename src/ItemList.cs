@@ -36,7 +36,7 @@ public sealed partial class ItemList : ICollection<ValidatedItem>, ICollection
         // does not leave duplicate links.
         ShoppingListRepository.ClearStoreProducts(item);
         // Links only the products currently in the detail; one with none ends up with no links.
-        for (i = 0; i < item.GetDetail().Count; i++) ShoppingListRepository.LinkProductToStore(item.ea(), item.GetDetail().dl(i).dq().du());
+        for (i = 0; i < item.GetDetail().Count; i++) ShoppingListRepository.LinkProductToStore(item.GetNumber(), item.GetDetail().Items(i).Product.GetId());
     }
 
     public void CopyTo(System.Array array, int index)
@@ -65,8 +65,38 @@ public sealed partial class ItemList : ICollection<ValidatedItem>, ICollection
         int i;
         // Saved before linking products, so links refer to a stored store.
         ShoppingListRepository.SaveStore(item);
-        for (i = 0; i < item.GetDetail().Count; i++) ShoppingListRepository.LinkProductToStore(item.ea(), item.GetDetail().dl(i).dq().du());
+        for (i = 0; i < item.GetDetail().Count; i++) ShoppingListRepository.LinkProductToStore(item.GetNumber(), item.GetDetail().Items(i).Product.GetId());
         items.Add(item);
+    }
+
+    public int Count
+    {
+        get
+        {
+            return items.Count;
+        }
+    }
+
+    public bool IsReadOnly
+    {
+        get { return false; }
+    }
+
+    public bool IsSynchronized
+    {
+        get { return false; }
+    }
+
+    public bool Contains(ValidatedItem item)
+    {
+        return items.Contains(item);
+    }
+
+    public bool Remove(ValidatedItem item)
+    {
+        // Deleting the store also drops its product links.
+        ShoppingListRepository.DeleteStore(item.GetNumber());
+        return items.Remove(item);
     }
 
     public void Clear()

@@ -97,7 +97,7 @@ public sealed class MainForm2 : MainForm3
         // Rows are created in the item list's stored order inside a single update batch.
         for (int i = 0; i < this.items.Count; i++)
         {
-            SenseListControl.ISenseListItem item = CreateItem(this.items.GetItem(i));
+            SenseListControl.ISenseListItem item = CreateItem(this.items[i]);
             this.productsList.AddItem(item);
         }
 

@@ -330,7 +330,7 @@ public sealed class MainForm4 : MainForm3
             ExpandablePanel header = null;
             // With NoGrouping no header is added, but the loop still runs once per notes key, so
             // items stay ordered by that key without visible separators.
-            if (_displayOptions.Grouping() != GroupingOption.NoGrouping)
+            if (_displayOptions.Grouping != GroupingOption.NoGrouping)
             {
                 header = new ExpandablePanel();
                 // An empty or null group key is shown as "(ohne)" rather than as a blank header.
@@ -360,7 +360,7 @@ public sealed class MainForm4 : MainForm3
 
     private ShoppingItem2[] getSortedItems(IEnumerable<ShoppingItem2> source)
     {
-        switch (_displayOptions.Sorting())
+        switch (_displayOptions.Sorting)
         {
             case SortingOption.OrderByItemName:
                 // Both sort modes order by notes first because populateList groups on that key;
@@ -383,7 +383,7 @@ public sealed class MainForm4 : MainForm3
         // Tag always holds the ShoppingItem2 set in createListItemFrom; a header passed in here
         // would fail the cast, so callers must skip ExpandablePanel entries.
         var item = (ShoppingItem2)listItem.Tag;
-        switch (_displayOptions.CheckedItems())
+        switch (_displayOptions.CheckedItems)
         {
             case CheckedItemsOption.ShowAll:
                 return true;
@@ -395,7 +395,7 @@ public sealed class MainForm4 : MainForm3
 
     private ValidatedList getShoppingItemRepository()
     {
-        switch (_displayOptions.Grouping())
+        switch (_displayOptions.Grouping)
         {
             case GroupingOption.NoGrouping: return new ValidatedList(GroupingKind.NoGrouping);
             case GroupingOption.GroupByProductGroup: return new ValidatedList(GroupingKind.GroupedByProductGroup);
@@ -450,7 +450,7 @@ public sealed class MainForm4 : MainForm3
         for (int i = 0; i < importedItems.Count; i++)
         {
             var shoppingItem = new ShoppingItem2(importedItems[i].GetName());
-            shoppingItem.SetPriority(new int?(importedItems[i].GetPriority()));
+            shoppingItem.SetPriority(new int?(importedItems[i].GetId()));
             this._shoppingItems.Add(shoppingItem);
         }
 
@@ -603,7 +603,7 @@ public sealed class MainForm4 : MainForm3
     [UIProcess]
     private void menuItem_ManageShops_Click(object sender, EventArgs e)
     {
-        using (var form = new MainForm())
+        using (var form = new MainForm2())
         {
             form.Owner = this;
             form.ShowDialog();
@@ -616,7 +616,7 @@ public sealed class MainForm4 : MainForm3
     [UIProcess]
     private void menuItem_ManageProductGroups_Click(object sender, EventArgs e)
     {
-        using (var form = new MainForm2())
+        using (var form = new MainForm())
         {
             form.Owner = this;
             form.ShowDialog();

@@ -11,4 +11,17 @@ public sealed class MetadataCache
 	private MetadataCache()
 	{
 	}
+
+	/// <summary>
+	/// The connection string of the database file that lies beside the program's assembly.
+	/// </summary>
+	public static string GetConnectionString()
+	{
+		if (cachedValue == null)
+		{
+			cachedValue = "Data Source=" + System.IO.Path.Combine(
+				System.IO.Path.GetDirectoryName(typeof(MetadataCache).Assembly.Location), "MobileShoppingList.sdf");
+		}
+		return cachedValue;
+	}
 }

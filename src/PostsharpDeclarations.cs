@@ -1,3 +1,3 @@
 using Mobile.ShoppingList.Aspects.Validation;
 
-[assembly: ValidationAspect]        // Specifies that all arguments will be validated
+[assembly: ParameterValidation]        // Specifies that all arguments will be validated

@@ -38,6 +38,11 @@ public sealed class ShoppingItem
         quantity = value;
     }
 
+    public int GetQuantity()
+    {
+        return quantity;
+    }
+
     public string GetName()
     {
         return name;

@@ -39,6 +39,11 @@ public sealed class ShoppingItem2
         _quantity = quantity;
     }
 
+    public int GetQuantity()
+    {
+        return _quantity;
+    }
+
     public string GetNotes()
     {
         return _notes;
@@ -75,5 +80,10 @@ public sealed class ShoppingItem2
     public void SetPurchased(bool isPurchased)
     {
         _isPurchased = isPurchased;
+    }
+
+    public bool IsPurchased()
+    {
+        return _isPurchased;
     }
 }

@@ -88,9 +88,69 @@ public sealed partial class ItemCollection2 : ICollection<ItemPair>, ICollection
         this.innerList.CopyTo(shoppingListCollectionProductListsArray, arrayIndex);
     }
 
+    /// <summary>
+    /// Gets the number of elements contained in the collection.
+    /// </summary>
+    public int Count
+    {
+        get { return this.innerList.Count; }
+    }
+
+    /// <summary>
+    /// Gets a value indicating whether the collection is read-only.
+    /// </summary>
+    public bool IsReadOnly
+    {
+        get { return false; }
+    }
+
+    /// <summary>
+    /// Gets a value indicating whether access to the collection is synchronized.
+    /// </summary>
+    public bool IsSynchronized
+    {
+        get { return false; }
+    }
+
+    /// <summary>
+    /// Gets the item at the specified index.
+    /// </summary>
+    /// <param name="index">The index.</param>
+    public ItemPair Items(int index)
+    {
+        return this.innerList[index];
+    }
+
+    /// <summary>
+    /// Determines whether the collection contains a specific value.
+    /// </summary>
+    /// <param name="item">The object to locate.</param>
+    public bool Contains(ItemPair item)
+    {
+        return this.innerList.Contains(item);
+    }
+
+    /// <summary>
+    /// Removes the first occurrence of a specific object; the store keeps its links until it is
+    /// saved.
+    /// </summary>
+    /// <param name="item">The object to remove.</param>
+    public bool Remove(ItemPair item)
+    {
+        return this.innerList.Remove(item);
+    }
+
     #endregion
 
     #region IEnumerable Members
+
+    /// <summary>
+    /// Returns a typed enumerator that iterates through the collection.
+    /// </summary>
+    IEnumerator<ItemPair> IEnumerable<ItemPair>.GetEnumerator()
+    {
+        return this.innerList.GetEnumerator();
+    }
 
     /// <summary>
     /// Returns an enumerator that iterates through the collection.

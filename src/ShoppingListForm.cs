@@ -129,7 +129,7 @@ public partial class ShoppingListForm : MainForm3
 				sInfo.Flags = pPt.Y;
 
 				// Specify that the gesture is the for right click hold
-				sInfo.Data = GestureFlags.SHRG_RETURNCMD;
+				sInfo.Data = GestureFlags.ReturnCommand;
 
 				// Check if the gesture is a tap-and-hold context menu request
 				if (ShellNativeMethods.SHRecognizeGesture(sInfo) == GN_CONTEXTMENU)
@@ -159,7 +159,7 @@ public partial class ShoppingListForm : MainForm3
 			for (int i = 0; i < _lStores.Count; i++)
 			{
 				// Preloads the picker with the current items so they start out selected.
-				frmItemPicker.GetSelectedItems().Add(_lStores[i].GetItem());
+				frmItemPicker.GetSelectedItems().Add(_lStores[i].Product);
 			}
 
 			if (frmItemPicker.ShowDialog() == DialogResult.Cancel)
@@ -216,7 +216,7 @@ public partial class ShoppingListForm : MainForm3
 	private void SortStores()
 	{
 		// Populate an array of items in the list
-		ItemPair[] cSortedArray = _lStores.OrderBy(f => f.GetItem().GetName()).ToArray();
+		ItemPair[] cSortedArray = _lStores.OrderBy(f => f.Product.GetName()).ToArray();
 
 		// For i = 0 to cSortedArray.Length - 1
 		for (int i = 0; i < cSortedArray.Length; i++)
@@ -232,7 +232,7 @@ public partial class ShoppingListForm : MainForm3
 			if (!cCurrentStore.Equals(cSortedArray[i]))
 			{
 				// Set the text and tag if cPrevItem
-				cPrevItem.PrimaryText = cSortedArray[i].GetItem().GetName();
+				cPrevItem.PrimaryText = cSortedArray[i].Product.GetName();
 				cPrevItem.Tag = cSortedArray[i];
 			}
 		}
@@ -248,7 +248,7 @@ public partial class ShoppingListForm : MainForm3
 	{
 		// A new Guid gives every row a distinct name, even when two items share a display name.
 		SensePanelItem cItem = new SensePanelItem(System.Guid.NewGuid().ToString());
-		cItem.PrimaryText = pcStore.GetItem().GetName();
+		cItem.PrimaryText = pcStore.Product.GetName();
 		cItem.Tag = pcStore;
 		cItem.ButtonAnimation = true;
 		return cItem;

@@ -26,6 +26,12 @@ public sealed class ValidatedItem
     }
 
     [ParameterValidation]
+    public int GetNumber()
+    {
+        return this.number;
+    }
+
+    [ParameterValidation]
     public string GetText()
     {
         return this.text;

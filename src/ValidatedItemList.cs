@@ -77,9 +77,11 @@ public sealed class ValidatedItemList : ICollection<ImportedItem>, ICollection
         return this._items.Contains(item);
     }
 
-    bool ICollection<ImportedItem>.Remove(ImportedItem item)
+    public bool Remove(ImportedItem item)
     {
-        throw new System.NotSupportedException();
+        // The product is deleted from storage, which also drops its store links.
+        ShoppingListRepository.DeleteProduct(item.GetId());
+        return this._items.Remove(item);
     }
 
     public int Count

@@ -28,13 +28,13 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 
 		switch (type)
 		{
-			case GroupingKind.Favourite:
+			case GroupingKind.NoGrouping:
 				items = ShoppingListRepository.GetShoppingLists();
 				break;
-			case GroupingKind.StandardItem:
+			case GroupingKind.GroupedByProductGroup:
 				items = ShoppingListRepository.GetActiveShoppingLists();
 				break;
-			case GroupingKind.Store:
+			case GroupingKind.GroupedByShop:
 				items = ShoppingListRepository.GetShoppingListSummaries();
 				break;
 			default:
@@ -135,7 +135,7 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 
 		// The matches are copied with ToArray before removal, because removing from the list while
 		// the query enumerates it would throw.
-		IEnumerable<ShoppingItem2> invalidItems = _items.Cast<ShoppingItem2>().Where(candidate => candidate.IsInvalid());
+		IEnumerable<ShoppingItem2> invalidItems = _items.Cast<ShoppingItem2>().Where(candidate => candidate.IsPurchased());
 		foreach (ShoppingItem2 item in invalidItems.ToArray())
 		{
 			_items.Remove(item);
@@ -209,6 +209,51 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 	#endregion
 
 	#region ICollection<ShoppingItem2> Members
+
+	/// <summary>
+	/// Gets the number of items.
+	/// </summary>
+	public int Count
+	{
+		get { return _items.Count; }
+	}
+
+	/// <summary>
+	/// Gets a value indicating whether the list is read only.
+	/// </summary>
+	public bool IsReadOnly
+	{
+		get { return false; }
+	}
+
+	/// <summary>
+	/// Gets a value indicating whether access to the list is synchronized.
+	/// </summary>
+	public bool IsSynchronized
+	{
+		get { return false; }
+	}
+
+	/// <summary>
+	/// Determines whether the list contains the specified item.
+	/// </summary>
+	/// <param name="item">The item.</param>
+	[ParameterValidation]
+	public bool Contains(ShoppingItem2 item)
+	{
+		return _items.Contains(item);
+	}
+
+	/// <summary>
+	/// Deletes the specified item from the store and the list.
+	/// </summary>
+	/// <param name="item">The item.</param>
+	[ParameterValidation]
+	public bool Remove(ShoppingItem2 item)
+	{
+		ShoppingListRepository.DeleteShoppingList(item.GetQuantity());
+		return _items.Remove(item);
+	}
 
 	/// <summary>
 	/// The explicit generic enumerator walks the same backing list as the non-generic one.

@@ -12,17 +12,69 @@ namespace Mobile.ShoppingList.Aspects.Validation
     /// </summary>
     /// 
     [Serializable]
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Property, AllowMultiple = true)]
     [ProvideAspectRole("Validation")]
     [AspectRoleDependency(AspectDependencyAction.Order, AspectDependencyPosition.Before, "Tracing")]
     public sealed class ParameterValidationAttribute : OnMethodBoundaryAspect
     {
+        private readonly ValidationTarget target;
+
+        /// <summary>
+        /// Validates the parameters by their <see cref="ValidationAttribute"/>s.
+        /// </summary>
+        public ParameterValidationAttribute()
+        {
+        }
+
+        /// <summary>
+        /// Also validates the value given to <paramref name="target"/> by <see cref="Mode"/>.
+        /// </summary>
+        /// <param name="parameterName">Name of the validated value, as the accessor sees it</param>
+        /// <param name="target">The accessor whose value is validated</param>
+        public ParameterValidationAttribute(string parameterName, ValidationTarget target)
+        {
+            this.target = target;
+        }
+
+        /// <summary>
+        /// Gets or sets the rule the value must meet.
+        /// </summary>
+        public ValidationMode Mode { get; set; }
+
+        /// <summary>
+        /// Gets or sets the value refused in <see cref="ValidationMode.NotEqual"/> mode.
+        /// </summary>
+        public object NotEqualTo { get; set; }
+
+        /// <summary>
+        /// Gets or sets the message of a refused value; {PropertyName} stands for the property.
+        /// </summary>
+        public string Message { get; set; }
+
+        /// <summary>
+        /// Gets or sets where the message of a refused value goes.
+        /// </summary>
+        public ValidationMessageTarget MessageTarget { get; set; }
+
         /// <summary>
         /// Iterating and processing the Parameters with Custom attribute <see cref="ValidationAttribute"/>
         /// </summary>
         /// <param name="as">Method context</param>
         public override void OnEntry(MethodExecutionArgs @as)
         {
+            // A refused value skips the setter, so the property keeps its value.
+            if (this.Mode == ValidationMode.NotEqual && this.target == ValidationTarget.Set
+                && @as.Method != null && @as.Method.Name.StartsWith("set_", StringComparison.Ordinal)
+                && Equals(@as.Arguments[0], this.NotEqualTo))
+            {
+                if (this.MessageTarget == ValidationMessageTarget.Log)
+                {
+                    Program.Logger.Warn(this.Message.Replace("{PropertyName}", @as.Method.Name.Substring(4)));
+                }
+                @as.FlowBehavior = FlowBehavior.Return;
+                return;
+            }
+
             // When no method info is available, no validation runs at all.
             if (@as.Method != null)
             {
@@ -47,6 +99,33 @@ namespace Mobile.ShoppingList.Aspects.Validation
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// The accessor whose value a <see cref="ParameterValidationAttribute"/> validates.
+    /// </summary>
+    public enum ValidationTarget
+    {
+        None,
+        Set
+    }
+
+    /// <summary>
+    /// The rule a value validated by a <see cref="ParameterValidationAttribute"/> must meet.
+    /// </summary>
+    public enum ValidationMode
+    {
+        None,
+        NotEqual
+    }
+
+    /// <summary>
+    /// Where the message of a refused value goes.
+    /// </summary>
+    public enum ValidationMessageTarget
+    {
+        None,
+        Log
     }
 
    /// <summary>

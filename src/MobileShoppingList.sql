@@ -1,0 +1,29 @@
+-- Schema of the shopping list database, run statement by statement when the database file is missing.
+CREATE TABLE ProductGroup (
+    Id INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name NVARCHAR(40) NOT NULL
+);
+CREATE TABLE Product (
+    Id INTEGER PRIMARY KEY AUTOINCREMENT,
+    GroupId INTEGER NOT NULL REFERENCES ProductGroup (Id) ON DELETE CASCADE,
+    Name NVARCHAR(40) NOT NULL
+);
+CREATE TABLE Shop (
+    Id INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name NVARCHAR(40) NOT NULL
+);
+CREATE TABLE ShopProduct (
+    ShopId INTEGER NOT NULL REFERENCES Shop (Id) ON DELETE CASCADE,
+    ProductId INTEGER NOT NULL REFERENCES Product (Id) ON DELETE CASCADE,
+    PRIMARY KEY (ShopId, ProductId)
+);
+CREATE TABLE Entry (
+    Id INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name NVARCHAR(40) NOT NULL,
+    Purchased BIT NOT NULL DEFAULT 0,
+    ProductId INTEGER NULL REFERENCES Product (Id) ON DELETE SET NULL
+);
+CREATE TABLE Setting (
+    SettingKey NVARCHAR(40) NOT NULL PRIMARY KEY,
+    SettingValue NVARCHAR(40) NOT NULL
+);
