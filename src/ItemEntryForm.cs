@@ -50,14 +50,14 @@ public class ItemEntryForm : MainForm3
         txtItemName.KeyPress += new KeyPressEventHandler(txtItemName_KeyPress);
 
         btnFinish.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-        btnFinish.Location = new Point(96, buttonTop);
+        btnFinish.Location = new Point(88, buttonTop);
         btnFinish.Size = new Size(64, 32);
         btnFinish.Text = "OK";
         btnFinish.Click += new EventHandler(btnFinish_Click);
 
         btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-        btnCancel.Location = new Point(168, buttonTop);
-        btnCancel.Size = new Size(64, 32);
+        btnCancel.Location = new Point(160, buttonTop);
+        btnCancel.Size = new Size(72, 32);
         btnCancel.Text = "Abbrechen";
         btnCancel.Click += new EventHandler(btnCancel_Click);
 

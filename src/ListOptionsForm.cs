@@ -37,14 +37,14 @@ public sealed class ListOptionsForm : MainForm3
         cmbGrouping = AddChoice("Gruppierung:", 128, (int)options.Grouping, "keine", "nach Produktgruppe", "nach Einkaufsstätte");
 
         var btnFinish = new SenseButtonControl();
-        btnFinish.Location = new Point(96, 184);
+        btnFinish.Location = new Point(88, 184);
         btnFinish.Size = new Size(64, 32);
         btnFinish.Text = "OK";
         btnFinish.Click += new EventHandler(btnFinish_Click);
 
         var btnCancel = new SenseButtonControl();
-        btnCancel.Location = new Point(168, 184);
-        btnCancel.Size = new Size(64, 32);
+        btnCancel.Location = new Point(160, 184);
+        btnCancel.Size = new Size(72, 32);
         btnCancel.Text = "Abbrechen";
         btnCancel.Click += new EventHandler(btnCancel_Click);
 

@@ -1,88 +1,180 @@
 using System.Linq;
+using System.Windows.Forms;
+using StedySoft.SenseSDK;
 using Xunit;
 
 /// <summary>
-/// Product groups with their products, and shops with the products each sells.
+/// Product groups with their products, and shops with the products each sells, run through their
+/// managers' own handlers.
 /// </summary>
 public class CatalogueTests
 {
+    private static SenseListControl List(Form form, string name)
+    {
+        return Ui.Field<SenseListControl>(form, name);
+    }
+
+    /// <summary>Types the name into the dialog of type T when it shows, and accepts it.</summary>
+    private static void Enter<T>(string name, string textBox, string accept) where T : Form
+    {
+        Ui.WhenShown<T>(dialog =>
+        {
+            Ui.Field<TextBox>(dialog, textBox).Text = name;
+            Ui.Click(dialog, accept);
+        });
+    }
+
     [Fact]
     public void ProductGroupIsAddedRenamedAndRemovedWithItsProducts()
     {
         Database.Fresh();
-        var groups = new ItemCollection();
-        var apple = Database.Product(groups, "Obst", "Apfel");
-        var group = apple.GetShoppingItem();
+        Database.Product(new ItemCollection(), "Obst", "Apfel");
+        using (var form = new MainForm())
+        {
+            form.Show();
+            Enter<AddItemForm>("Gemüse", "txtItemName", "menuItem_Finish_Click");
+            Ui.Click(form, "AddShoppingList");
+            Assert.Equal(new[] { "Gemüse", "Obst" }, Ui.Rows(List(form, "list")));
 
-        group.SetName("Früchte");
-        groups.ValidateItem(group);
-        Assert.Equal("Früchte", new ItemCollection().GetItem(0).GetName());
+            Ui.Focus(List(form, "list"), Ui.Row(List(form, "list"), "Obst"));
+            Enter<AddItemForm>("Früchte", "txtItemName", "menuItem_Finish_Click");
+            Ui.Click(form, "EditShoppingList");
+            Assert.Equal(new[] { "Früchte", "Gemüse" }, Ui.Rows(List(form, "list")));
 
-        groups.Remove(group);
-        Assert.Equal(0, new ItemCollection().Count);
-        Assert.Empty(ShoppingListRepository.GetProductsByCategory(group));
+            var fruit = (ShoppingItem)Ui.Row(List(form, "list"), "Früchte").Tag;
+            Ui.Focus(List(form, "list"), Ui.Row(List(form, "list"), "Früchte"));
+            Ui.Answer(DialogResult.Yes);
+            Ui.Click(form, "RemoveShoppingListClick");
+            Assert.Equal(new[] { "Gemüse" }, Ui.Rows(List(form, "list")));
+            Assert.Equal(new[] { "Gemüse" }, new ItemCollection().Cast<ShoppingItem>().Select(g => g.GetName()));
+            Assert.Empty(ShoppingListRepository.GetProductsByCategory(fruit));
+        }
     }
 
     [Fact]
-    public void ProductIsRenamedMovedToAnotherGroupAndDeleted()
+    public void ProductIsAddedRenamedMovedToAnotherGroupAndDeleted()
     {
         Database.Fresh();
         var groups = new ItemCollection();
-        var apple = Database.Product(groups, "Obst", "Apfel");
-        var fruit = apple.GetShoppingItem();
-        var vegetables = new ShoppingItem("Gemüse");
-        groups.Add(vegetables);
+        groups.Add(new ShoppingItem("Obst"));
+        groups.Add(new ShoppingItem("Gemüse"));
+        using (var form = new MainForm())
+        {
+            form.Show();
+            var list = List(form, "list");
+            Ui.Tap(list, Ui.Row(list, "Obst"));
+            Enter<ItemEntryForm2>("Karotte", "txtItemName", "btnFinish_Click");
+            Ui.Click(form, "AddItem");
+            Assert.Equal(new[] { "Karotte" }, Ui.Rows(list));
 
-        apple.SetName("Äpfel");
-        fruit.GetItems().CheckItem(apple);
-        Assert.Equal("Äpfel", new ValidatedItemList(fruit).GetItem(0).GetName());
+            Ui.Focus(list, Ui.Row(list, "Karotte"));
+            Ui.WhenShown<ItemEntryForm2>(dialog =>
+            {
+                Ui.Field<TextBox>(dialog, "txtItemName").Text = "Möhre";
+                Ui.Field<ComboBox>(dialog, "cmbGroup").SelectedIndex = 1;
+                Ui.Click(dialog, "btnFinish_Click");
+            });
+            Ui.Click(form, "EditItem");
+            Assert.Empty(Ui.Rows(list));
 
-        // Moved as MainForm moves it once the editor changed its group.
-        apple.SetShoppingItem(vegetables);
-        fruit.GetItems().Remove(apple);
-        vegetables.GetItems().Add(apple);
-        Assert.Empty(new ValidatedItemList(fruit));
-        Assert.Equal("Äpfel", new ValidatedItemList(vegetables).GetItem(0).GetName());
+            Ui.Click(form, "GoBack");
+            Ui.Tap(list, Ui.Row(list, "Gemüse"));
+            Assert.Equal(new[] { "Möhre" }, Ui.Rows(list));
+            Assert.Empty(new ValidatedItemList(groups.GetItem(0)));
 
-        vegetables.GetItems().Remove(apple);
-        Assert.Empty(new ValidatedItemList(vegetables));
+            Ui.Focus(list, Ui.Row(list, "Möhre"));
+            Ui.Click(form, "DeleteItem");
+            Assert.Empty(Ui.Rows(list));
+            Assert.Empty(new ValidatedItemList(groups.GetItem(1)));
+        }
     }
 
     [Fact]
     public void ShopIsAddedRenamedAndRemoved()
     {
         Database.Fresh();
-        var shops = new ItemList();
-        var shop = new ValidatedItem("Markt");
-        shops.Add(shop);
+        using (var form = new MainForm2())
+        {
+            form.Show();
+            Enter<AddItemForm2>("Markt", "txtName", "FormNameOnClick");
+            Ui.Click(form, "contextMenuItemAdd_Click");
+            Assert.Equal(new[] { "Markt" }, Ui.Rows(List(form, "productsList")));
 
-        shop.SetText("Wochenmarkt");
-        shops.ValidateItem(shop);
-        Assert.Equal("Wochenmarkt", new ItemList()[0].GetText());
+            Ui.Focus(List(form, "productsList"), Ui.Row(List(form, "productsList"), "Markt"));
+            Enter<AddItemForm2>("Wochenmarkt", "txtName", "FormNameOnClick");
+            Ui.Click(form, "contextMenuItemEdit_Click");
+            Assert.Equal("Wochenmarkt", new ItemList()[0].GetText());
 
-        shops.Remove(shop);
-        Assert.Equal(0, new ItemList().Count);
+            Ui.Focus(List(form, "productsList"), Ui.Row(List(form, "productsList"), "Wochenmarkt"));
+            Ui.Click(form, "contextMenuItemRemove_Click");
+            Assert.Empty(Ui.Rows(List(form, "productsList")));
+            Assert.Equal(0, new ItemList().Count);
+        }
     }
 
     [Fact]
-    public void ShopsProductsAreStoredAndReplacedWhenSavedAgain()
+    public void ShopsProductsArePickedWithTheStoredOnesTickedAndDeletedByContextMenu()
     {
         Database.Fresh();
         var groups = new ItemCollection();
         var apple = Database.Product(groups, "Obst", "Apfel");
-        var pear = new ImportedItem(apple.GetShoppingItem());
-        pear.SetName("Birne");
-        apple.GetShoppingItem().GetItems().Add(pear);
+        foreach (var name in new[] { "Birne", "Kirsche" })
+        {
+            var product = new ImportedItem(apple.GetShoppingItem());
+            product.SetName(name);
+            apple.GetShoppingItem().GetItems().Add(product);
+        }
+        var shop = new ValidatedItem("Markt");
+        shop.GetDetail().Add(new ItemPair(shop, apple));
+        new ItemList().Add(shop);
+
+        using (var form = new MainForm2())
+        {
+            form.Show();
+            Ui.Focus(List(form, "productsList"), Ui.Row(List(form, "productsList"), "Markt"));
+            Ui.WhenShown<AddItemForm2>(editor =>
+            {
+                Ui.WhenShown<ShoppingListForm>(products =>
+                {
+                    Ui.WhenShown<ItemPickerForm>(picker =>
+                    {
+                        var catalogue = List(picker, "senseList");
+                        Ui.Tap(catalogue, Ui.Row(catalogue, "Obst"));
+                        Assert.Equal(ItemStatus.On, ((SensePanelCheckboxItem)Ui.Row(catalogue, "Apfel")).Status);
+                        Ui.Tap(catalogue, Ui.Row(catalogue, "Birne"));
+                        Ui.Tap(catalogue, Ui.Row(catalogue, "Kirsche"));
+                        Ui.Click(picker, "menuItem1_Click");
+                        Ui.Click(picker, "menuItem1_Click");
+                    });
+                    Ui.Click(products, "btnAdd_Click");
+                    var chosen = List(products, "slbShops");
+                    Ui.Focus(chosen, Ui.Row(chosen, "Kirsche"));
+                    Ui.Click(products, "mniDelete_Click");
+                    Ui.Click(products, "mniOk_Click");
+                });
+                Ui.Click(editor, "FormNameOnView");
+                Ui.Call(editor, "FormNameOnClick");
+            });
+            Ui.Click(form, "contextMenuItemEdit_Click");
+        }
+
+        var stored = ShoppingListRepository.GetStoreProductEntries(new ItemList()[0]).Select(p => p.Product.GetName()).OrderBy(n => n);
+        Assert.Equal(new[] { "Apfel", "Birne" }, stored);
+    }
+
+    [Fact]
+    public void ShopsProductLinksAreReplacedNotDoubledWhenSavedAgain()
+    {
+        Database.Fresh();
+        var apple = Database.Product(new ItemCollection(), "Obst", "Apfel");
         var shops = new ItemList();
         var shop = new ValidatedItem("Markt");
         shop.GetDetail().Add(new ItemPair(shop, apple));
         shops.Add(shop);
 
-        shop.GetDetail().Add(new ItemPair(shop, pear));
         shops.ValidateItem(shop);
         shops.ValidateItem(shop);
 
-        var stored = ShoppingListRepository.GetStoreProductEntries(shop).Select(p => p.Product.GetName()).OrderBy(n => n);
-        Assert.Equal(new[] { "Apfel", "Birne" }, stored);
+        Assert.Single(ShoppingListRepository.GetStoreProductEntries(shop));
     }
 }
