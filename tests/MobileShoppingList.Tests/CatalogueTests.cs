@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using StedySoft.SenseSDK;
@@ -24,14 +25,28 @@ public class CatalogueTests
         });
     }
 
+    /// <summary>Opens a manager from the main window's menu and runs the steps in it.</summary>
+    private static void Manage<T>(string menuHandler, Action<T> steps) where T : Form
+    {
+        using (var main = new MainForm4())
+        {
+            Ui.WhenShown<T>(manager =>
+            {
+                steps(manager);
+                manager.Close();
+            });
+            Ui.Click(main, menuHandler);
+        }
+    }
+
     [Fact]
     public void ProductGroupIsAddedRenamedAndRemovedWithItsProducts()
     {
         Database.Fresh();
         Database.Product(new ItemCollection(), "Obst", "Apfel");
-        using (var form = new MainForm())
+        ShoppingItem fruit = null;
+        Manage<MainForm>("menuItem_ManageProductGroups_Click", form =>
         {
-            form.Show();
             Enter<AddItemForm>("Gemüse", "txtItemName", "menuItem_Finish_Click");
             Ui.Click(form, "AddShoppingList");
             Assert.Equal(new[] { "Gemüse", "Obst" }, Ui.Rows(List(form, "list")));
@@ -41,14 +56,15 @@ public class CatalogueTests
             Ui.Click(form, "EditShoppingList");
             Assert.Equal(new[] { "Früchte", "Gemüse" }, Ui.Rows(List(form, "list")));
 
-            var fruit = (ShoppingItem)Ui.Row(List(form, "list"), "Früchte").Tag;
+            fruit = (ShoppingItem)Ui.Row(List(form, "list"), "Früchte").Tag;
             Ui.Focus(List(form, "list"), Ui.Row(List(form, "list"), "Früchte"));
             Ui.Answer(DialogResult.Yes);
             Ui.Click(form, "RemoveShoppingListClick");
             Assert.Equal(new[] { "Gemüse" }, Ui.Rows(List(form, "list")));
-            Assert.Equal(new[] { "Gemüse" }, new ItemCollection().Cast<ShoppingItem>().Select(g => g.GetName()));
-            Assert.Empty(ShoppingListRepository.GetProductsByCategory(fruit));
-        }
+        });
+
+        Assert.Equal(new[] { "Gemüse" }, new ItemCollection().Cast<ShoppingItem>().Select(g => g.GetName()));
+        Assert.Empty(ShoppingListRepository.GetProductsByCategory(fruit));
     }
 
     [Fact]
@@ -93,9 +109,8 @@ public class CatalogueTests
     public void ShopIsAddedRenamedAndRemoved()
     {
         Database.Fresh();
-        using (var form = new MainForm2())
+        Manage<MainForm2>("menuItem_ManageShops_Click", form =>
         {
-            form.Show();
             Enter<AddItemForm2>("Markt", "txtName", "FormNameOnClick");
             Ui.Click(form, "contextMenuItemAdd_Click");
             Assert.Equal(new[] { "Markt" }, Ui.Rows(List(form, "productsList")));
@@ -108,8 +123,9 @@ public class CatalogueTests
             Ui.Focus(List(form, "productsList"), Ui.Row(List(form, "productsList"), "Wochenmarkt"));
             Ui.Click(form, "contextMenuItemRemove_Click");
             Assert.Empty(Ui.Rows(List(form, "productsList")));
-            Assert.Equal(0, new ItemList().Count);
-        }
+        });
+
+        Assert.Equal(0, new ItemList().Count);
     }
 
     [Fact]

@@ -50,12 +50,16 @@ internal static class Ui
     internal static void WhenShown<T>(Action<T> action, Func<T, bool> which = null) where T : Form
     {
         var timer = new Timer { Interval = 50 };
+        var ticks = 0;
         timer.Tick += (sender, e) =>
         {
             var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
-            if (form == null)
+            if (form == null && ++ticks < 100)
                 return;
             timer.Dispose();
+            // Thrown out of the modal loop that waits, so a dialog that never shows fails the test.
+            if (form == null)
+                throw new TimeoutException(typeof(T).Name + " was not shown");
             action(form);
         };
         timer.Start();
