@@ -63,7 +63,7 @@ public sealed class ValidatedItemList : ICollection<ImportedItem>, ICollection
 
     public void Clear()
     {
-        // Items cannot be removed from this list, only loaded again through a new instance.
+        // The list cannot be cleared; products are deleted one at a time through Remove.
         throw new System.NotSupportedException();
     }
 
