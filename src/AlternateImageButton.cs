@@ -53,10 +53,10 @@ public sealed class AlternateImageButton : SenseButtonControl
     {
         base.OnPaint(e);
 
-        // The image is centered in the clip area with integer division, for example a 60 by 40
-        // clip with a 24 by 24 image gives a left of 18 and a top of 8.
-        int left = (e.ClipRectangle.Width - _width) / 2;
-        int top = (e.ClipRectangle.Height - _height) / 2;
+        // The image is centered in the control with integer division, for example a 60 by 40
+        // control with a 24 by 24 image gives a left of 18 and a top of 8.
+        int left = (ClientRectangle.Width - _width) / 2;
+        int top = (ClientRectangle.Height - _height) / 2;
 
         // The image is drawn at its natural size and never scaled to the control.
         System.Drawing.Rectangle rectangle = new System.Drawing.Rectangle(left, top, _width, _height);

@@ -170,7 +170,8 @@ public sealed class ExpandablePanel : SensePanelBase
         base.OnRender(graphics);
 
         // The gray fill is painted first so the icon, title and line are drawn over it.
-        graphics.FillRectangle(new SolidBrush(Color.DarkGray), ClientRectangle);
+        using (Brush fillBrush = new SolidBrush(Color.DarkGray))
+            graphics.FillRectangle(fillBrush, ClientRectangle);
         Rectangle rcfMinimizeExpand =
             new Rectangle(ClientRectangle.Left + iconOffset.X,
             ClientRectangle.Top + iconOffset.Y,

@@ -53,12 +53,12 @@ public sealed class ImageButton : SenseButtonControl
     {
         base.OnPaint(e);
 
-        // Centering inside the clip rectangle uses integer division, so an odd leftover pixel goes
+        // Centering inside the control uses integer division, so an odd leftover pixel goes
         // to the right or bottom, for example (45 - 32) / 2 = 6.
-        int left = (e.ClipRectangle.Width - _width) / 2;
-        // A clip smaller than the image gives a negative offset, so the image is clipped evenly on
+        int left = (ClientRectangle.Width - _width) / 2;
+        // A control smaller than the image gives a negative offset, so the image is clipped evenly on
         // both sides.
-        int top = (e.ClipRectangle.Height - _height) / 2;
+        int top = (ClientRectangle.Height - _height) / 2;
 
         System.Drawing.Rectangle rectangle = new System.Drawing.Rectangle(left, top, _width, _height); ;
         _okImage.Draw(e.Graphics, rectangle);

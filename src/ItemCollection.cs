@@ -92,7 +92,7 @@ public sealed class ItemCollection
     /// </value>
     public bool IsSynchronized
     {
-        get { return true; }
+        get { return false; }
     }
 
     /// <summary>

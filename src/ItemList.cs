@@ -49,9 +49,8 @@ public sealed partial class ItemList : ICollection<ValidatedItem>, ICollection
     {
         get
         {
-            // Each call locks on a fresh array, so two callers never share this sync root.
-            ValidatedItem[] newArray = items.ToArray();
-            return newArray.SyncRoot;
+            // The inner list's own sync root, so every caller locks the same object.
+            return ((ICollection)items).SyncRoot;
         }
     }
 

@@ -151,7 +151,7 @@ public sealed class MainForm2 : MainForm3
                 gestureInfo.Handle = productsList.Handle;
                 gestureInfo.Id = point.X;
                 gestureInfo.Flags = point.Y;
-                gestureInfo.Data = GestureFlags.Down;
+                gestureInfo.Data = GestureFlags.ReturnCommand;
 
                 // A result of GN_CONTEXTMENU means the touch became a tap-and-hold rather than a
                 // tap or drag, so only then is the menu shown.

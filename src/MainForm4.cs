@@ -518,7 +518,7 @@ public sealed class MainForm4 : MainForm3
                 ss.Handle = this.senseListView.Handle;
                 ss.Id = p.X;
                 ss.Flags = p.Y;
-                ss.Data = GestureFlags.NotifyParent;
+                ss.Data = GestureFlags.ReturnCommand;
                 // The native call blocks while the stylus is held; only a result equal to
                 // ContextMenuGesture opens the menu, any other result leaves the tap to the list.
                 if (ShellNativeMethods.SHRecognizeGesture(ss) == ContextMenuGesture)

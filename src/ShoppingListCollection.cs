@@ -51,9 +51,8 @@ public sealed partial class ItemCollection2 : ICollection<ItemPair>, ICollection
     /// <returns>An object that can be used to synchronize access to the <see cref="T:System.Collections.ICollection"/>.</returns>
     public object SyncRoot
     {
-        // Each call returns the root of a fresh temporary array, so two callers never get the same
-        // object and locking on it does not coordinate access.
-        get { return this.innerList.ToArray().SyncRoot; }
+        // The inner list's own sync root, so every caller locks the same object.
+        get { return ((ICollection)this.innerList).SyncRoot; }
     }
 
     /// <summary>

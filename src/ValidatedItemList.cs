@@ -50,8 +50,7 @@ public sealed class ValidatedItemList : ICollection<ImportedItem>, ICollection
     {
         get
         {
-            ImportedItem[] items = this._items.ToArray();
-            return items.SyncRoot;
+            return ((ICollection)this._items).SyncRoot;
         }
 
     }
@@ -93,7 +92,7 @@ public sealed class ValidatedItemList : ICollection<ImportedItem>, ICollection
     }
     public bool IsReadOnly
     {
-        get { return true; }
+        get { return false; }
     }
 
     System.Collections.Generic.IEnumerator<ImportedItem> System.Collections.Generic.IEnumerable<ImportedItem>.GetEnumerator()

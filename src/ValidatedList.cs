@@ -177,10 +177,8 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 		[ParameterValidation]
 		get
 		{
-			// Each call returns the sync root of a fresh array, so two callers never lock the same
-			// object.
-			ShoppingItem2[] items = _items.ToArray();
-			return items.SyncRoot;
+			// The inner list's own sync root, so every caller locks the same object.
+			return ((System.Collections.ICollection)_items).SyncRoot;
 		}
 	}
 

@@ -3,18 +3,30 @@
  * project from its callers in the forms. Mono loads it as libaygshell.so from the program's folder.
  * Over X11 it answers GN_CONTEXTMENU (1000) when the right button is down, or when the left button
  * stays down without moving for about half a second (tap-and-hold); else 0 as soon as the button is
- * released or the pointer moves. The SHRGINFO flags are not read.
+ * released or the pointer moves. As on the handheld, the answer is returned only where the
+ * SHRGINFO flags ask for it (SHRG_RETURNCMD); else the gesture goes to a window as a notification,
+ * which nothing here answers, so the call returns 0.
  */
 #include <stdlib.h>
 #include <time.h>
 #include <X11/Xlib.h>
 
 #define GN_CONTEXTMENU 1000
+#define SHRG_RETURNCMD 1
 #define HOLD_MILLISECONDS 500
 #define STEP_MILLISECONDS 20
 #define MOVE_TOLERANCE 4
 
 static Display *display;
+
+/* SHRGINFO as the forms' NativeLayout marshals it. */
+typedef struct
+{
+    unsigned int cbSize;
+    void *hwndClient;
+    int x, y;
+    unsigned int dwFlags;
+} SHRGINFO;
 
 static unsigned int query_pointer(int *x, int *y)
 {
@@ -25,13 +37,12 @@ static unsigned int query_pointer(int *x, int *y)
     return mask;
 }
 
-unsigned int SHRecognizeGesture(void *info)
+static unsigned int recognize(void)
 {
     struct timespec step = { 0, STEP_MILLISECONDS * 1000000L };
     int start_x, start_y, x, y, waited;
     unsigned int mask;
 
-    (void)info;
     if (display == NULL && (display = XOpenDisplay(NULL)) == NULL)
         return 0;
 
@@ -49,4 +60,10 @@ unsigned int SHRecognizeGesture(void *info)
             return 0;
     }
     return (mask & Button1Mask) ? GN_CONTEXTMENU : 0;
+}
+
+unsigned int SHRecognizeGesture(SHRGINFO *info)
+{
+    unsigned int gesture = recognize();
+    return (info->dwFlags & SHRG_RETURNCMD) ? gesture : 0;
 }

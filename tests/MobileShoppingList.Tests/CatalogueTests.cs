@@ -96,6 +96,8 @@ public class CatalogueTests
             Ui.Click(form, "GoBack");
             Ui.Tap(list, Ui.Row(list, "Gemüse"));
             Assert.Equal(new[] { "Möhre" }, Ui.Rows(list));
+            var products = new ValidatedItemList(groups.GetItem(1));
+            Assert.Same(products.SyncRoot, products.SyncRoot);
             Assert.Empty(new ValidatedItemList(groups.GetItem(0)));
 
             Ui.Focus(list, Ui.Row(list, "Möhre"));
@@ -115,10 +117,12 @@ public class CatalogueTests
             Ui.Click(form, "contextMenuItemAdd_Click");
             Assert.Equal(new[] { "Markt" }, Ui.Rows(List(form, "productsList")));
 
-            Ui.Focus(List(form, "productsList"), Ui.Row(List(form, "productsList"), "Markt"));
+            Assert.True(Ui.PressAndHold(List(form, "productsList"), Ui.Row(List(form, "productsList"), "Markt"), Ui.Field<ContextMenu>(form, "contextMenu1")));
             Enter<AddItemForm2>("Wochenmarkt", "txtName", "FormNameOnClick");
             Ui.Click(form, "contextMenuItemEdit_Click");
-            Assert.Equal("Wochenmarkt", new ItemList()[0].GetText());
+            var shops = new ItemList();
+            Assert.Equal("Wochenmarkt", shops[0].GetText());
+            Assert.Same(shops.SyncRoot, shops.SyncRoot);
 
             Ui.Focus(List(form, "productsList"), Ui.Row(List(form, "productsList"), "Wochenmarkt"));
             Ui.Click(form, "contextMenuItemRemove_Click");

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -33,11 +34,30 @@ public class MainWindowTests
             .Select(i => i.GetName() + (i.IsPurchased() ? "+" : "")).OrderBy(n => n).ToArray();
     }
 
+    /// <summary>The pixels of the button's top left 20 by 20, after a paint of the given area.</summary>
+    private static Color[] Painted(Control button, Rectangle area)
+    {
+        using (var bitmap = new Bitmap(button.Width, button.Height))
+        {
+            using (var graphics = Graphics.FromImage(bitmap))
+                Ui.Call(button, "OnPaint", new PaintEventArgs(graphics, area));
+            return Enumerable.Range(0, 400).Select(i => bitmap.GetPixel(i % 20, i / 20)).ToArray();
+        }
+    }
+
+    /// <summary>A repaint of part of the button draws its image where a whole paint puts it.</summary>
+    private static void AssertPartialRepaintKeepsTheImage(Control button)
+    {
+        Assert.Equal(Painted(button, button.ClientRectangle), Painted(button, new Rectangle(0, 0, 20, 20)));
+    }
+
     [Fact]
     public void StartShowsTheStoredEntries()
     {
         using (var form = Open("Milch", "Brot"))
             Assert.Equal(new[] { "Brot", "Milch" }, Ui.Rows(List(form)));
+        var entries = new ValidatedList(GroupingKind.NoGrouping);
+        Assert.Same(entries.SyncRoot, entries.SyncRoot);
     }
 
     [Fact]
@@ -56,6 +76,7 @@ public class MainWindowTests
             Assert.Equal(new[] { "Brot", "Milch" }, Ui.Rows(List(form)));
             Assert.Equal(new[] { "Brot", "Milch" }, Stored());
             Assert.Equal("   ", box.Text);
+            AssertPartialRepaintKeepsTheImage(Ui.Field<Control>(form, "addButton"));
         }
     }
 
@@ -81,7 +102,7 @@ public class MainWindowTests
     {
         using (var form = Open("Brot"))
         {
-            Ui.Focus(List(form), Ui.Row(List(form), "Brot"));
+            Assert.True(Ui.PressAndHold(List(form), Ui.Row(List(form), "Brot"), Ui.Field<ContextMenu>(form, "_contextMenu")));
             Ui.WhenShown<ItemEntryForm>(dialog =>
             {
                 Ui.Field<TextBox>(dialog, "txtItemName").Text = "Vollkornbrot";
@@ -202,6 +223,7 @@ public class MainWindowTests
 
             Assert.Equal(new[] { "Apfel" }, Ui.Rows(List(form)));
             Assert.Equal(apple.GetId(), new ValidatedList(GroupingKind.NoGrouping).GetItem(0).GetPriority());
+            AssertPartialRepaintKeepsTheImage(Ui.Field<Control>(form, "importButton"));
         }
     }
 

@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using Thread = System.Threading.Thread;
 using System.Windows.Forms;
 using StedySoft.SenseSDK;
 
@@ -91,6 +93,59 @@ internal static class Ui
         var tap = new MouseEventArgs(MouseButtons.Left, 1, rectangle.Right - 8, rectangle.Y + rectangle.Height / 2, 0);
         Call(list, "OnMouseDown", tap);
         Call(list, "OnMouseUp", tap);
+    }
+
+    [DllImport("libX11.so.6")]
+    private static extern IntPtr XOpenDisplay(IntPtr name);
+
+    [DllImport("libX11.so.6")]
+    private static extern int XCloseDisplay(IntPtr display);
+
+    [DllImport("libXtst.so.6")]
+    private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
+
+    [DllImport("libXtst.so.6")]
+    private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+
+    /// <summary>
+    /// Presses the row with the right button held down on the X server, where the gesture stand-in reads
+    /// it; tells whether the list's context menu opened (a click in the screen's far corner closes it again).
+    /// </summary>
+    internal static bool PressAndHold(SenseListControl list, SenseListControl.ISenseListItem row, ContextMenu menu)
+    {
+        var opened = false;
+        EventHandler close = (sender, e) =>
+        {
+            opened = true;
+            new Thread(() =>
+            {
+                Thread.Sleep(300);
+                Fake(display => XTestFakeButtonEvent(display, 3, false, 0), display => XTestFakeMotionEvent(display, -1, 10000, 10000, 0),
+                    display => XTestFakeButtonEvent(display, 1, true, 0), display => XTestFakeButtonEvent(display, 1, false, 0));
+            }).Start();
+        };
+        menu.Popup += close;
+        Fake(display => XTestFakeButtonEvent(display, 3, true, 0));
+        try
+        {
+            var rectangle = row.ClientRectangle;
+            Call(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, rectangle.X + 8, rectangle.Y + rectangle.Height / 2, 0));
+        }
+        finally
+        {
+            menu.Popup -= close;
+            Fake(display => XTestFakeButtonEvent(display, 3, false, 0));
+        }
+        return opened;
+    }
+
+    /// <summary>Sends fake input events on a connection of its own, and waits until the server has them.</summary>
+    private static void Fake(params Func<IntPtr, int>[] events)
+    {
+        var display = XOpenDisplay(IntPtr.Zero);
+        foreach (var fake in events)
+            fake(display);
+        XCloseDisplay(display);
     }
 
     /// <summary>The row a press and hold would leave focused before the context menu.</summary>
