@@ -109,19 +109,23 @@ internal static class Ui
 
     /// <summary>
     /// Presses the row with the right button held down on the X server, where the gesture stand-in reads
-    /// it; tells whether the list's context menu opened (a click in the screen's far corner closes it again).
+    /// it; tells whether the list's context menu opened (clicks in the screen's far corner close it again).
     /// </summary>
     internal static bool PressAndHold(SenseListControl list, SenseListControl.ISenseListItem row, ContextMenu menu)
     {
         var opened = false;
+        var returned = false;
         EventHandler close = (sender, e) =>
         {
             opened = true;
             new Thread(() =>
             {
-                Thread.Sleep(300);
-                Fake(display => XTestFakeButtonEvent(display, 3, false, 0), display => XTestFakeMotionEvent(display, -1, 10000, 10000, 0),
-                    display => XTestFakeButtonEvent(display, 1, true, 0), display => XTestFakeButtonEvent(display, 1, false, 0));
+                Fake(display => XTestFakeButtonEvent(display, 3, false, 0), display => XTestFakeMotionEvent(display, -1, 10000, 10000, 0));
+                while (!returned)
+                {
+                    Thread.Sleep(300);
+                    Fake(display => XTestFakeButtonEvent(display, 1, true, 0), display => XTestFakeButtonEvent(display, 1, false, 0));
+                }
             }).Start();
         };
         menu.Popup += close;
@@ -133,6 +137,7 @@ internal static class Ui
         }
         finally
         {
+            returned = true;
             menu.Popup -= close;
             Fake(display => XTestFakeButtonEvent(display, 3, false, 0));
         }
