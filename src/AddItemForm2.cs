@@ -152,7 +152,7 @@ public sealed class AddItemForm2 : MainForm3
         this.shoppingList = shopping;
         // Works on a copy of the items, so edits in the item dialog leave the list untouched until
         // the user confirms.
-        this.brands = new System.Collections.Generic.List<ItemPair>(this.shoppingList.GetDetail());
+        this.brands = new System.Collections.Generic.List<ItemPair>(this.shoppingList.GetProducts());
     }
 
     /// <summary>
@@ -214,7 +214,7 @@ public sealed class AddItemForm2 : MainForm3
     {
         // Filled on Load rather than in the constructor so the name appears when the form is
         // shown.
-        this.txtName.Text = this.shoppingList.GetText();
+        this.txtName.Text = this.shoppingList.GetName();
         this.FormNameChanged_Action(this.brands.Count);
     }
 
@@ -232,25 +232,25 @@ public sealed class AddItemForm2 : MainForm3
             return;
         }
 
-        this.shoppingList.SetText(shoppingListName);
+        this.shoppingList.SetName(shoppingListName);
 
         // First adds items present in the working copy but not yet in the list; items already
         // present are not added twice.
         for (var i = 0; i < this.brands.Count; i++)
         {
-            if (!this.shoppingList.GetDetail().Contains(this.brands[i]))
+            if (!this.shoppingList.GetProducts().Contains(this.brands[i]))
             {
-                this.shoppingList.GetDetail().Add(this.brands[i]);
+                this.shoppingList.GetProducts().Add(this.brands[i]);
             }
         }
 
         // Then removes list items no longer in the working copy; walking backwards keeps the
         // remaining indexes valid during removal.
-        for (var i = this.shoppingList.GetDetail().Count - 1; i >= 0; i--)
+        for (var i = this.shoppingList.GetProducts().Count - 1; i >= 0; i--)
         {
-            if (!this.brands.Contains(this.shoppingList.GetDetail().Items(i)))
+            if (!this.brands.Contains(this.shoppingList.GetProducts().Items(i)))
             {
-                this.shoppingList.GetDetail().Remove(this.shoppingList.GetDetail().Items(i));                    
+                this.shoppingList.GetProducts().Remove(this.shoppingList.GetProducts().Items(i));                    
             }
         }
 

@@ -3,12 +3,12 @@ using Mobile.ShoppingList.Aspects.Validation;
 
 public sealed class ImportedItem
 {
-    private int pageIndex;
-    private ShoppingItem payload;
-    private string label;
+    private int id;
+    private ShoppingItem shoppingItem;
+    private string name;
 
     /// <summary>
-    /// The item is marked NotNull; label stays null and page index stays 0 until their setters are
+    /// The item is marked NotNull; name stays null and id stays 0 until their setters are
     /// called.
     /// </summary>
     public ImportedItem([NotNull] ShoppingItem item)
@@ -19,37 +19,37 @@ public sealed class ImportedItem
     [ParameterValidation]
     public void SetId(int value)
     {
-        pageIndex = value;
+        id = value;
     }
 
     [ParameterValidation]
     public int GetId()
     {
-        return pageIndex;
+        return id;
     }
 
     [ParameterValidation]
     public ShoppingItem GetShoppingItem() 
     {
-        return payload;
+        return shoppingItem;
     }
 
     [ParameterValidation]
     public void SetShoppingItem(ShoppingItem value)
     {
-        payload = value;
+        shoppingItem = value;
     }
 
     [ParameterValidation]
     public string GetName() 
     {
-        return label;
+        return name;
     }
 
     [ParameterValidation]
     public void SetName(string value)
     {
-        label = value;
+        name = value;
     }
 
     /// <summary>
@@ -59,11 +59,11 @@ public sealed class ImportedItem
     public override bool Equals(object obj)
     {
         ImportedItem other = obj as ImportedItem;
-        return other != null && other.pageIndex == pageIndex;
+        return other != null && other.id == id;
     }
 
     public override int GetHashCode()
     {
-        return pageIndex;
+        return id;
     }
 }

@@ -209,7 +209,7 @@ public sealed class ItemCollection
     /// <returns><c>true</c> if the item was in the list; otherwise, <c>false</c>.</returns>
     public bool Remove(ShoppingItem item)
     {
-        ShoppingListRepository.DeleteCategory(item.GetQuantity());
+        ShoppingListRepository.DeleteCategory(item.GetId());
         return requiredItems.Remove(item);
     }
 

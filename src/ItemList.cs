@@ -36,7 +36,7 @@ public sealed partial class ItemList : ICollection<ValidatedItem>, ICollection
         // does not leave duplicate links.
         ShoppingListRepository.ClearStoreProducts(item);
         // Links only the products currently in the detail; one with none ends up with no links.
-        for (i = 0; i < item.GetDetail().Count; i++) ShoppingListRepository.LinkProductToStore(item.GetNumber(), item.GetDetail().Items(i).Product.GetId());
+        for (i = 0; i < item.GetProducts().Count; i++) ShoppingListRepository.LinkProductToStore(item.GetId(), item.GetProducts().Items(i).Product.GetId());
     }
 
     public void CopyTo(System.Array array, int index)
@@ -64,7 +64,7 @@ public sealed partial class ItemList : ICollection<ValidatedItem>, ICollection
         int i;
         // Saved before linking products, so links refer to a stored store.
         ShoppingListRepository.SaveStore(item);
-        for (i = 0; i < item.GetDetail().Count; i++) ShoppingListRepository.LinkProductToStore(item.GetNumber(), item.GetDetail().Items(i).Product.GetId());
+        for (i = 0; i < item.GetProducts().Count; i++) ShoppingListRepository.LinkProductToStore(item.GetId(), item.GetProducts().Items(i).Product.GetId());
         items.Add(item);
     }
 
@@ -94,7 +94,7 @@ public sealed partial class ItemList : ICollection<ValidatedItem>, ICollection
     public bool Remove(ValidatedItem item)
     {
         // Deleting the store also drops its product links.
-        ShoppingListRepository.DeleteStore(item.GetNumber());
+        ShoppingListRepository.DeleteStore(item.GetId());
         return items.Remove(item);
     }
 

@@ -9,10 +9,10 @@ public sealed class ItemPair
 	#region Public properties
 
 	/// <summary>
-	/// Gets the category.
+	/// Gets the shop.
 	/// </summary>
-	/// <value>The category.</value>
-	public ValidatedItem Category { get; private set; }
+	/// <value>The shop.</value>
+	public ValidatedItem Shop { get; private set; }
 
 	/// <summary>
 	/// Gets the product.
@@ -27,12 +27,12 @@ public sealed class ItemPair
 	/// <summary>
 	/// Initializes a new instance of the <see cref="ItemPair"/> class.
 	/// </summary>
-	/// <param name="category">The category.</param>
+	/// <param name="shop">The shop.</param>
 	/// <param name="product">The product.</param>
-	public ItemPair([NotNull] ValidatedItem category, [NotNull] ImportedItem product)
+	public ItemPair([NotNull] ValidatedItem shop, [NotNull] ImportedItem product)
 	{
 		// Both values are set only here, so a pair never changes after construction.
-		this.Category = category;
+		this.Shop = shop;
 		// The NotNull attributes only mark intent; no null check runs in this constructor.
 		this.Product = product;
 	}

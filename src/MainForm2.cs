@@ -74,7 +74,7 @@ public sealed class MainForm2 : MainForm3
     {
         // A new Guid gives each row a unique name, even when two items have the same text.
         SensePanelItem item = new SensePanelItem(Guid.NewGuid().ToString());
-        item.PrimaryText = prod.GetText();
+        item.PrimaryText = prod.GetName();
         item.Tag = prod;
         item.ButtonAnimation = true;
 
@@ -229,7 +229,7 @@ public sealed class MainForm2 : MainForm3
         this.items.ValidateItem(prod);
 
         // Отобразим в списке
-        selectedItem.PrimaryText = prod.GetText();
+        selectedItem.PrimaryText = prod.GetName();
 
         // Отсортируем
         this.SortItems();
@@ -281,7 +281,7 @@ public sealed class MainForm2 : MainForm3
             // place keeps its text and tag.
             if (!prod.Equals(items[i]))
             {
-                item.PrimaryText = items[i].GetText();
+                item.PrimaryText = items[i].GetName();
                 item.Tag = items[i];
             }
         }
@@ -289,7 +289,7 @@ public sealed class MainForm2 : MainForm3
 
     private static string ProductFullName(ValidatedItem prod)
     {
-        return prod.GetText();
+        return prod.GetName();
     }
     #endregion
 

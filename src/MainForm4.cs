@@ -313,11 +313,11 @@ public sealed class MainForm4 : MainForm3
 
         var shoppingItems = getSortedItems(_shoppingItems);
 
-        // Items are grouped by GetNotes(); the sort in getSortedItems orders by the same key
+        // Items are grouped by GetGroupName(); the sort in getSortedItems orders by the same key
         // first, so each key forms one run and the groups come out in sorted order.
         var grouped =
             from item in shoppingItems
-            group item by item.GetNotes() into g
+            group item by item.GetGroupName() into g
             select new Pair<string, IGrouping<string, ShoppingItem2>>(g.Key, g);
 
         // TopIndex is saved before Clear and restored after refilling, so the list keeps its
@@ -328,7 +328,7 @@ public sealed class MainForm4 : MainForm3
         foreach (var group in grouped)
         {
             ExpandablePanel header = null;
-            // With NoGrouping no header is added, but the loop still runs once per notes key, so
+            // With NoGrouping no header is added, but the loop still runs once per group name, so
             // items stay ordered by that key without visible separators.
             if (_displayOptions.Grouping != GroupingOption.NoGrouping)
             {
@@ -363,13 +363,13 @@ public sealed class MainForm4 : MainForm3
         switch (_displayOptions.Sorting)
         {
             case SortingOption.OrderByItemName:
-                // Both sort modes order by notes first because populateList groups on that key;
+                // Both sort modes order by group name first because populateList groups on that key;
                 // dropping it would split one group into several headers.
-                source = source.OrderBy(_ => _.GetNotes()).ThenBy(_ => _.GetName());
+                source = source.OrderBy(_ => _.GetGroupName()).ThenBy(_ => _.GetName());
                 break;
             case SortingOption.OrderByItemNameUncheckedFirst:
                 // false sorts before true, so unpurchased items come first within each group.
-                source = source.OrderBy(_ => _.GetNotes()).ThenBy(_ => _.IsPurchased()).ThenBy(_ => _.GetName());
+                source = source.OrderBy(_ => _.GetGroupName()).ThenBy(_ => _.IsPurchased()).ThenBy(_ => _.GetName());
                 break;
             // Any sorting option not handled above throws, so a new SortingOption value must be
             // added here as well.
@@ -450,7 +450,7 @@ public sealed class MainForm4 : MainForm3
         for (int i = 0; i < importedItems.Count; i++)
         {
             var shoppingItem = new ShoppingItem2(importedItems[i].GetName());
-            shoppingItem.SetPriority(new int?(importedItems[i].GetId()));
+            shoppingItem.SetProductId(new int?(importedItems[i].GetId()));
             this._shoppingItems.Add(shoppingItem);
         }
 

@@ -10,7 +10,7 @@ public sealed class ShoppingItem
     #region Private Variables (3)
 
     private ValidatedItemList items;
-    private int quantity;
+    private int id;
     private string name;
 
     #endregion Private Variables
@@ -33,14 +33,14 @@ public sealed class ShoppingItem
     /// <summary>
     /// No validation attributes here, so any int is stored, including zero or a negative value.
     /// </summary>
-    public void SetQuantity(int value)
+    public void SetId(int value)
     {
-        quantity = value;
+        id = value;
     }
 
-    public int GetQuantity()
+    public int GetId()
     {
-        return quantity;
+        return id;
     }
 
     public string GetName()

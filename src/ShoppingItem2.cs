@@ -6,13 +6,13 @@ using Mobile.ShoppingList.Aspects.Validation;
 [ParameterValidation]
 public sealed class ShoppingItem2
 {
-    private int _quantity;
-    private string _notes;
+    private int _id;
+    private string _groupName;
     private string _name;
     /// <summary>
-    /// Null means the item has no priority.
+    /// Null means the entry comes from no product.
     /// </summary>
-    private int? _priority;
+    private int? _productId;
     private bool _isPurchased;
 
     /// <summary>
@@ -34,24 +34,24 @@ public sealed class ShoppingItem2
         SetName(name);
     }
 
-    public void SetQuantity(int quantity)
+    public void SetId(int id)
     {
-        _quantity = quantity;
+        _id = id;
     }
 
-    public int GetQuantity()
+    public int GetId()
     {
-        return _quantity;
+        return _id;
     }
 
-    public string GetNotes()
+    public string GetGroupName()
     {
-        return _notes;
+        return _groupName;
     }
 
-    public void SetNotes(string notes)
+    public void SetGroupName(string groupName)
     {
-        _notes = notes;
+        _groupName = groupName;
     }
 
     public string GetName()
@@ -64,17 +64,17 @@ public sealed class ShoppingItem2
         _name = name;
     }
 
-    public int? GetPriority()
+    public int? GetProductId()
     {
-        return _priority;
+        return _productId;
     }
 
     /// <summary>
-    /// Null clears any priority already set.
+    /// Null clears any product already set.
     /// </summary>
-    public void SetPriority(int? priority)
+    public void SetProductId(int? productId)
     {
-        _priority = priority;
+        _productId = productId;
     }
 
     public void SetPurchased(bool isPurchased)

@@ -2,55 +2,55 @@ using Mobile.ShoppingList.Aspects.Validation;
 
 public sealed class ValidatedItem
 {
-    private ItemCollection2 detail;
-    private int number;
-    private string text;
+    private ItemCollection2 products;
+    private int id;
+    private string name;
 
     /// <summary>
-    /// Text stays null until SetText is called.
+    /// Name stays null until SetName is called.
     /// </summary>
     public ValidatedItem()
     {
     }
 
     [ParameterValidation]
-    public ValidatedItem([MaxLength(40, Order = 3)][NotEmpty(Order = 2)][NotNull(Order = 1)]string text)
+    public ValidatedItem([MaxLength(40, Order = 3)][NotEmpty(Order = 2)][NotNull(Order = 1)]string name)
     {
-        SetText(text);
+        SetName(name);
     }
 
     [ParameterValidation]
-    public void SetNumber(int number)
+    public void SetId(int id)
     {
-        this.number = number;
+        this.id = id;
     }
 
     [ParameterValidation]
-    public int GetNumber()
+    public int GetId()
     {
-        return this.number;
+        return this.id;
     }
 
     [ParameterValidation]
-    public string GetText()
+    public string GetName()
     {
-        return this.text;
+        return this.name;
     }
 
     [ParameterValidation]
-    public void SetText(string text)
+    public void SetName(string name)
     {
-        this.text = text;
+        this.name = name;
     }
 
     [ParameterValidation]
-    public ItemCollection2 GetDetail()
+    public ItemCollection2 GetProducts()
     {
         // Created on first request and kept, so later calls return the same collection.
-        if (detail == null)
+        if (products == null)
         {
-            detail = new ItemCollection2(this);
+            products = new ItemCollection2(this);
         }
-        return detail;
+        return products;
     }
 }

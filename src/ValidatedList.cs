@@ -249,7 +249,7 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 	[ParameterValidation]
 	public bool Remove(ShoppingItem2 item)
 	{
-		ShoppingListRepository.DeleteShoppingList(item.GetQuantity());
+		ShoppingListRepository.DeleteShoppingList(item.GetId());
 		return _items.Remove(item);
 	}
 

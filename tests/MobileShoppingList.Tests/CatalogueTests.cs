@@ -121,7 +121,7 @@ public class CatalogueTests
             Enter<AddItemForm2>("Wochenmarkt", "txtName", "FormNameOnClick");
             Ui.Click(form, "contextMenuItemEdit_Click");
             var shops = new ItemList();
-            Assert.Equal("Wochenmarkt", shops[0].GetText());
+            Assert.Equal("Wochenmarkt", shops[0].GetName());
             Assert.Same(shops.SyncRoot, shops.SyncRoot);
 
             Ui.Focus(List(form, "productsList"), Ui.Row(List(form, "productsList"), "Wochenmarkt"));
@@ -145,7 +145,7 @@ public class CatalogueTests
             apple.GetShoppingItem().GetItems().Add(product);
         }
         var shop = new ValidatedItem("Markt");
-        shop.GetDetail().Add(new ItemPair(shop, apple));
+        shop.GetProducts().Add(new ItemPair(shop, apple));
         new ItemList().Add(shop);
 
         using (var form = new MainForm2())
@@ -189,7 +189,7 @@ public class CatalogueTests
         var apple = Database.Product(new ItemCollection(), "Obst", "Apfel");
         var shops = new ItemList();
         var shop = new ValidatedItem("Markt");
-        shop.GetDetail().Add(new ItemPair(shop, apple));
+        shop.GetProducts().Add(new ItemPair(shop, apple));
         shops.Add(shop);
 
         shops.ValidateItem(shop);

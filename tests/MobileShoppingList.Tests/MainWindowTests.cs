@@ -180,7 +180,7 @@ public class MainWindowTests
         {
             var apple = Database.Product(new ItemCollection(), "Obst", "Apfel");
             var entry = new ShoppingItem2("Apfel");
-            entry.SetPriority(apple.GetId());
+            entry.SetProductId(apple.GetId());
             new ValidatedList(GroupingKind.NoGrouping).Add(entry);
             Ui.Click(form, "MainForm_Load");
             ((SensePanelCheckboxItem)Ui.Row(List(form), "Milch")).Status = ItemStatus.On;
@@ -222,7 +222,7 @@ public class MainWindowTests
             Ui.Click(form, "importButton_Click");
 
             Assert.Equal(new[] { "Apfel" }, Ui.Rows(List(form)));
-            Assert.Equal(apple.GetId(), new ValidatedList(GroupingKind.NoGrouping).GetItem(0).GetPriority());
+            Assert.Equal(apple.GetId(), new ValidatedList(GroupingKind.NoGrouping).GetItem(0).GetProductId());
             AssertPartialRepaintKeepsTheImage(Ui.Field<Control>(form, "importButton"));
         }
     }

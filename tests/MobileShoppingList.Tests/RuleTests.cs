@@ -82,11 +82,11 @@ public class RuleTests
         Database.Fresh();
         var apple = Database.Product(new ItemCollection(), "Obst", "Apfel");
         var shop = new ValidatedItem("Markt");
-        shop.GetDetail().Add(new ItemPair(shop, apple));
+        shop.GetProducts().Add(new ItemPair(shop, apple));
         new ItemList().Add(shop);
         var list = new ValidatedList(GroupingKind.NoGrouping);
         var fromProduct = new ShoppingItem2("Apfel");
-        fromProduct.SetPriority(apple.GetId());
+        fromProduct.SetProductId(apple.GetId());
         list.Add(fromProduct);
         list.Add(new ShoppingItem2("Brot"));
 
@@ -96,7 +96,7 @@ public class RuleTests
 
     private static string[] Groups(GroupingKind kind)
     {
-        return new ValidatedList(kind).Cast<ShoppingItem2>().Select(i => i.GetName() + ":" + i.GetNotes()).OrderBy(s => s).ToArray();
+        return new ValidatedList(kind).Cast<ShoppingItem2>().Select(i => i.GetName() + ":" + i.GetGroupName()).OrderBy(s => s).ToArray();
     }
 
     [Fact]
