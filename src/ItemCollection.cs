@@ -50,7 +50,7 @@ public sealed class ItemCollection
     /// <param name="item">The item.</param>
     public void SetItem(int index, ShoppingItem item)
     {
-        // Replaces the list entry only; nothing is written to the repository, so ValidateItem has
+        // Replaces the list entry only; nothing is written to the repository, so UpdateItem has
         // to be called for the change to persist.
         requiredItems[index] = item;
     }
@@ -59,7 +59,7 @@ public sealed class ItemCollection
     /// Saves the changes of the specified item.
     /// </summary>
     /// <param name="item">The item.</param>
-    public void ValidateItem(ShoppingItem item)
+    public void UpdateItem(ShoppingItem item)
     {
         // Persists an item that already exists; the list itself is not touched here.
         ShoppingListRepository.UpdateCategory(item);

@@ -28,7 +28,7 @@ public sealed partial class ItemList : ICollection<ValidatedItem>, ICollection
         }
     }
 
-    public void ValidateItem(ValidatedItem item)
+    public void UpdateItem(ValidatedItem item)
     {
         int i;
         ShoppingListRepository.UpdateStore(item);

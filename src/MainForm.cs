@@ -168,9 +168,9 @@ public sealed class MainForm : MainForm3
             }
         }
 
-        // Runs after the dialog changed the name so the collection can re-check the edited entry
-        // before the panel text and order are refreshed.
-        shoppingLists.ValidateItem(shoppingList);
+        // Runs after the dialog changed the name so the new name is stored before the panel text and
+        // order are refreshed.
+        shoppingLists.UpdateItem(shoppingList);
 
         panel.PrimaryText = shoppingList.GetName();
 
@@ -260,7 +260,7 @@ public sealed class MainForm : MainForm3
         // The item stayed in the open list, so only its name and position change.
         if (item.GetShoppingItem().Equals(shoppingList))
         {
-            item.GetShoppingItem().GetItems().CheckItem(item);
+            item.GetShoppingItem().GetItems().UpdateItem(item);
             panel.PrimaryText = item.GetName();
             SortItems();
             return;

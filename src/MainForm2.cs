@@ -226,7 +226,7 @@ public sealed class MainForm2 : MainForm3
         }
 
         // Сохраним изменения
-        this.items.ValidateItem(prod);
+        this.items.UpdateItem(prod);
 
         // Отобразим в списке
         selectedItem.PrimaryText = prod.GetName();

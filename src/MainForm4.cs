@@ -300,7 +300,7 @@ public sealed class MainForm4 : MainForm3
     [UIProcess]
     private void clearItemsQuestion()
     {
-        this._shoppingItems.RemoveInvalid();
+        this._shoppingItems.RemovePurchased();
         this.populateList();
     }
 
@@ -487,9 +487,9 @@ public sealed class MainForm4 : MainForm3
         var senseItem = (SensePanelCheckboxItem)sender;
         var shoppingItem = (ShoppingItem2)senseItem.Tag;
         shoppingItem.SetPurchased(status == ItemStatus.On ? true : false);
-        // Validate runs after the purchased flag changes so the list can re-check the item before
-        // the view is rebuilt from the repository.
-        this._shoppingItems.Validate(shoppingItem);
+        // UpdateItem runs after the purchased flag changes so the item is stored before the view is
+        // rebuilt from the repository.
+        this._shoppingItems.UpdateItem(shoppingItem);
         // Rebuilding the whole list after a tick lets the unchecked-first sort and the hide-ticked
         // filter move or hide the item at once.
         this.populateList();
@@ -546,9 +546,9 @@ public sealed class MainForm4 : MainForm3
             if (fmRenameItem.ShowDialog() == DialogResult.Cancel)
                 return;
         }
-        // The edit dialog changes the item in place, so it is validated and the list rebuilt only
+        // The edit dialog changes the item in place, so it is stored and the list rebuilt only
         // when the dialog is not cancelled.
-        this._shoppingItems.Validate(shoppingItem);
+        this._shoppingItems.UpdateItem(shoppingItem);
         this.populateList();
     }
 

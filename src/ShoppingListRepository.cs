@@ -19,7 +19,7 @@ public sealed class ShoppingListRepository
 	}
 
 	[ParameterValidation]
-	public static IEnumerable<ShoppingItem2> GetShoppingLists()
+	public static IEnumerable<ShoppingItem2> GetEntries()
 	{
 		// Materializes every row into a list before the connection closes. The caller therefore
 		// receives a complete, detached collection, and an empty result set yields an empty list,
@@ -73,7 +73,7 @@ public sealed class ShoppingListRepository
 	}
 
 	[ParameterValidation]
-	public static IEnumerable<ShoppingItem2> GetActiveShoppingLists()
+	public static IEnumerable<ShoppingItem2> GetEntriesByProductGroup()
 	{
 		var retVal = new List<ShoppingItem2>();
 
@@ -94,7 +94,7 @@ public sealed class ShoppingListRepository
 							Convert.ToInt32(
 								reader[StringDecryptor.DecodeString(-538658036)],
 								CultureInfo.InvariantCulture));
-						// Unlike GetShoppingLists, this query's result also carries a group name
+						// Unlike GetEntries, this query's result also carries a group name
 						// column, which is copied onto each entry.
 						shoppingListEntry.SetGroupName(
 							Convert.ToString(
@@ -123,7 +123,7 @@ public sealed class ShoppingListRepository
 	}
 
 	[ParameterValidation]
-	public static IEnumerable<ShoppingItem2> GetShoppingListSummaries()
+	public static IEnumerable<ShoppingItem2> GetEntriesByShop()
 	{
 		var retVal = new List<ShoppingItem2>();
 
@@ -171,7 +171,7 @@ public sealed class ShoppingListRepository
 	}
 
 	[ParameterValidation]
-	public static void SaveShoppingList(ShoppingItem2 shoppingListEntry)
+	public static void SaveEntry(ShoppingItem2 shoppingListEntry)
 	{
 		using (var connection = new SqlCeConnection(MetadataCache.GetConnectionString()))
 		{
@@ -208,7 +208,7 @@ public sealed class ShoppingListRepository
 	}
 
 	[ParameterValidation]
-	public static void UpdateShoppingList(ShoppingItem2 shoppingListEntry)
+	public static void UpdateEntry(ShoppingItem2 shoppingListEntry)
 	{
 		using (var connection = new SqlCeConnection(MetadataCache.GetConnectionString()))
 		{
@@ -231,7 +231,7 @@ public sealed class ShoppingListRepository
 	}
 
 	[ParameterValidation]
-	public static void DeleteShoppingList(int shoppingListEntryId)
+	public static void DeleteEntry(int shoppingListEntryId)
 	{
 		using (var connection = new SqlCeConnection(MetadataCache.GetConnectionString()))
 		{
@@ -253,7 +253,7 @@ public sealed class ShoppingListRepository
 	}
 
 	[ParameterValidation]
-	public static void DeleteAllShoppingLists()
+	public static void DeletePurchasedEntries()
 	{
 		using (var connection = new SqlCeConnection(MetadataCache.GetConnectionString()))
 		{
@@ -270,7 +270,7 @@ public sealed class ShoppingListRepository
 	}
 
 	[ParameterValidation]
-	public static void PurgeShoppingLists()
+	public static void DeleteAllEntries()
 	{
 		using (var connection = new SqlCeConnection(MetadataCache.GetConnectionString()))
 		{

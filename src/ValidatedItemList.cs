@@ -24,7 +24,7 @@ public sealed class ValidatedItemList : ICollection<ImportedItem>, ICollection
         this._items[index] = value;
     }
 
-    public void CheckItem(ImportedItem item)
+    public void UpdateItem(ImportedItem item)
     {
         // Only storage is updated. The in-memory list already holds this reference and is left
         // untouched.

@@ -29,13 +29,13 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 		switch (type)
 		{
 			case GroupingKind.NoGrouping:
-				items = ShoppingListRepository.GetShoppingLists();
+				items = ShoppingListRepository.GetEntries();
 				break;
 			case GroupingKind.GroupedByProductGroup:
-				items = ShoppingListRepository.GetActiveShoppingLists();
+				items = ShoppingListRepository.GetEntriesByProductGroup();
 				break;
 			case GroupingKind.GroupedByShop:
-				items = ShoppingListRepository.GetShoppingListSummaries();
+				items = ShoppingListRepository.GetEntriesByShop();
 				break;
 			default:
 				// A grouping kind not listed above is treated as a programming error, so no
@@ -82,7 +82,7 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 	{
 		// The store is written before the in-memory add, so a failing save leaves the list
 		// unchanged.
-		ShoppingListRepository.SaveShoppingList(item);
+		ShoppingListRepository.SaveEntry(item);
 		_items.Add(item);
 	}
 
@@ -91,9 +91,9 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 	/// </summary>
 	/// <param name="item">The item.</param>
 	[ParameterValidation]
-	public void Validate(ShoppingItem2 item)
+	public void UpdateItem(ShoppingItem2 item)
 	{
-		ShoppingListRepository.UpdateShoppingList(item);
+		ShoppingListRepository.UpdateEntry(item);
 	}
 
 	/// <summary>
@@ -117,26 +117,26 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 
 		// Store updates come before the in-memory swap, and the first item is written again after
 		// the second.
-		ShoppingListRepository.UpdateShoppingList(first);
-		ShoppingListRepository.UpdateShoppingList(second);
-		ShoppingListRepository.UpdateShoppingList(first);
+		ShoppingListRepository.UpdateEntry(first);
+		ShoppingListRepository.UpdateEntry(second);
+		ShoppingListRepository.UpdateEntry(first);
 		// If both arguments are the same item, both indexes match and the list ends unchanged.
 		_items[firstIndex] = second;
 		_items[secondIndex] = first;
 	}
 
 	/// <summary>
-	/// Removes the invalid items from the collection.
+	/// Deletes the purchased items from the store and the collection.
 	/// </summary>
 	[ParameterValidation]
-	public void RemoveInvalid()
+	public void RemovePurchased()
 	{
-		ShoppingListRepository.DeleteAllShoppingLists();
+		ShoppingListRepository.DeletePurchasedEntries();
 
 		// The matches are copied with ToArray before removal, because removing from the list while
 		// the query enumerates it would throw.
-		IEnumerable<ShoppingItem2> invalidItems = _items.Cast<ShoppingItem2>().Where(candidate => candidate.IsPurchased());
-		foreach (ShoppingItem2 item in invalidItems.ToArray())
+		IEnumerable<ShoppingItem2> purchasedItems = _items.Where(candidate => candidate.IsPurchased());
+		foreach (ShoppingItem2 item in purchasedItems.ToArray())
 		{
 			_items.Remove(item);
 		}
@@ -150,7 +150,7 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 	{
 		// The store is purged before the in-memory list is cleared, so a failure leaves the items
 		// in memory.
-		ShoppingListRepository.PurgeShoppingLists();
+		ShoppingListRepository.DeleteAllEntries();
 		_items.Clear();
 	}
 
@@ -249,7 +249,7 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 	[ParameterValidation]
 	public bool Remove(ShoppingItem2 item)
 	{
-		ShoppingListRepository.DeleteShoppingList(item.GetId());
+		ShoppingListRepository.DeleteEntry(item.GetId());
 		return _items.Remove(item);
 	}
 

@@ -192,8 +192,8 @@ public class CatalogueTests
         shop.GetProducts().Add(new ItemPair(shop, apple));
         shops.Add(shop);
 
-        shops.ValidateItem(shop);
-        shops.ValidateItem(shop);
+        shops.UpdateItem(shop);
+        shops.UpdateItem(shop);
 
         Assert.Single(ShoppingListRepository.GetStoreProductEntries(shop));
     }
