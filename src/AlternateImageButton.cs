@@ -31,7 +31,7 @@ public sealed class AlternateImageButton : SenseButtonControl
     {
         // The VGA check picks a higher-resolution resource so the image keeps its apparent size on
         // denser screens.
-        string resourceName = Resolution.ScreenIsVGA ? VgaResources.GetStringThree() : ResourceStrings.GetStringThree();
+        string resourceName = Resolution.ScreenIsVGA ? VgaResources.GetImportImageName() : ResourceStrings.GetImportImageName();
         _image = AlphaImage.CreateFromResource(resourceName);
 
         PlatformAPI.ImageInfo plusImage = new PlatformAPI.ImageInfo();

@@ -39,13 +39,13 @@ public sealed class ExpandablePanel : SensePanelBase
         // The VGA or normal resource set is picked once at construction, and the images never
         // change afterwards.
         string strImagePath = Resolution.ScreenIsVGA ?
-            VgaResources.GetStringTwo() :
-            ResourceStrings.GetStringTwo();
+            VgaResources.GetCollapsedImageName() :
+            ResourceStrings.GetCollapsedImageName();
         Stream stmPng = a.GetManifestResourceStream(strImagePath);
         ellipsisImage = new Bitmap(stmPng);
         string strCollapsedImagePath = Resolution.ScreenIsVGA ?
-            VgaResources.GetStringFour() :
-            ResourceStrings.GetStringFour();
+            VgaResources.GetExpandedImageName() :
+            ResourceStrings.GetExpandedImageName();
         Stream strmCollapsedImage = a.GetManifestResourceStream(strCollapsedImagePath);
         expandImage = new Bitmap(strmCollapsedImage);
         imageAttributes = new System.Drawing.Imaging.ImageAttributes();

@@ -31,7 +31,7 @@ public sealed class ImageButton : SenseButtonControl
     {
         // VGA screens load their own resource set, so the image keeps its size relative to the
         // screen.
-        string resourceName = Resolution.ScreenIsVGA ? VgaResources.GetStringOne() : ResourceStrings.GetStringOne();
+        string resourceName = Resolution.ScreenIsVGA ? VgaResources.GetAddImageName() : ResourceStrings.GetAddImageName();
         _okImage = AlphaImage.CreateFromResource(resourceName);
 
         PlatformAPI.ImageInfo imageInfo = new PlatformAPI.ImageInfo();

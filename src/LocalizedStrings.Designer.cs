@@ -22,28 +22,28 @@ internal sealed class LocalizedStrings {
     /// <summary>
     ///   Asks whether to remove a product group.
     /// </summary>
-    internal static string GetResourceString3() {
-        return GetResourceManager().GetString("ResourceString3", resourceCulture);
+    internal static string GetRemoveProductGroupQuestion() {
+        return GetResourceManager().GetString("RemoveProductGroupQuestion", resourceCulture);
     }
     
     /// <summary>
     ///   Asks whether to clear the list.
     /// </summary>
-    internal static string GetResourceString5() {
-        return GetResourceManager().GetString("ResourceString5", resourceCulture);
+    internal static string GetClearListQuestion() {
+        return GetResourceManager().GetString("ClearListQuestion", resourceCulture);
     }
     
     /// <summary>
     ///   Asks whether to remove the ticked entries.
     /// </summary>
-    internal static string GetResourceString6() {
-        return GetResourceManager().GetString("ResourceString6", resourceCulture);
+    internal static string GetRemoveCheckedItemsQuestion() {
+        return GetResourceManager().GetString("RemoveCheckedItemsQuestion", resourceCulture);
     }
     
     /// <summary>
     ///   The caption of those questions.
     /// </summary>
-    internal static string GetResourceString7() {
-        return GetResourceManager().GetString("ResourceString7", resourceCulture);
+    internal static string GetQuestionCaption() {
+        return GetResourceManager().GetString("QuestionCaption", resourceCulture);
     }
 }

@@ -182,7 +182,7 @@ public sealed class MainForm : MainForm3
     {
         // Removal asks for confirmation first; answering No leaves the list and its panel
         // untouched.
-        if(SenseMessageBox.Show(LocalizedStrings.GetResourceString3(), LocalizedStrings.GetResourceString7(), SenseMessageBoxButtons.YesNo) == DialogResult.No)
+        if(SenseMessageBox.Show(LocalizedStrings.GetRemoveProductGroupQuestion(), LocalizedStrings.GetQuestionCaption(), SenseMessageBoxButtons.YesNo) == DialogResult.No)
         {
             return;
         }

@@ -574,14 +574,14 @@ public sealed class MainForm4 : MainForm3
     {
         // Only an explicit No cancels; any other result from the message box goes on to clear the
         // list.
-        if (SenseMessageBox.Show(LocalizedStrings.GetResourceString5(), LocalizedStrings.GetResourceString7(), SenseMessageBoxButtons.YesNo) == DialogResult.No)
+        if (SenseMessageBox.Show(LocalizedStrings.GetClearListQuestion(), LocalizedStrings.GetQuestionCaption(), SenseMessageBoxButtons.YesNo) == DialogResult.No)
             return;
         this.removeItemsQuestion();
     }
 
     private void menuItemAbgehakteLoeschen_Click(object sender, EventArgs e)
     {
-        if (SenseMessageBox.Show(LocalizedStrings.GetResourceString6(), LocalizedStrings.GetResourceString7(), SenseMessageBoxButtons.YesNo) == DialogResult.No)
+        if (SenseMessageBox.Show(LocalizedStrings.GetRemoveCheckedItemsQuestion(), LocalizedStrings.GetQuestionCaption(), SenseMessageBoxButtons.YesNo) == DialogResult.No)
             return;
         this.clearItemsQuestion();
     }

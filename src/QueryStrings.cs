@@ -2,8 +2,8 @@ using System.Diagnostics;
 using System.Resources;
 
 /// <summary>
-/// The SQL of ShoppingListRepository; each GetResourceStringNN returns the statement stored under
-/// QueryNN. Values are always bound as parameters.
+/// The SQL of ShoppingListRepository: GetX returns the statement stored under X. Values are always
+/// bound as parameters.
 /// </summary>
 [DebuggerNonUserCode()]
 internal sealed class QueryStrings
@@ -18,154 +18,153 @@ internal sealed class QueryStrings
     {
         if ((resourceMan == null))
         {
-            ResourceManager temp = new ResourceManager("Mobile.ShoppingList.Resources.QueryStrings", typeof(QueryStrings).Assembly);
-            resourceMan = temp;
+            resourceMan = new ResourceManager("Mobile.ShoppingList.Resources.QueryStrings", typeof(QueryStrings).Assembly);
         }
         return resourceMan;
     }
 
-    internal static string GetResourceString01()
+    internal static string GetDeleteAllEntries()
     {
-        return GetResourceManager().GetString("Query01");
+        return GetResourceManager().GetString("DeleteAllEntries");
     }
 
-    internal static string GetResourceString02()
+    internal static string GetDeletePurchasedEntries()
     {
-        return GetResourceManager().GetString("Query02");
+        return GetResourceManager().GetString("DeletePurchasedEntries");
     }
 
-    internal static string GetResourceString03()
+    internal static string GetDeleteProduct()
     {
-        return GetResourceManager().GetString("Query03");
+        return GetResourceManager().GetString("DeleteProduct");
     }
 
-    internal static string GetResourceString04()
+    internal static string GetDeleteProductGroup()
     {
-        return GetResourceManager().GetString("Query04");
+        return GetResourceManager().GetString("DeleteProductGroup");
     }
 
-    internal static string GetResourceString05()
+    internal static string GetDeleteShop()
     {
-        return GetResourceManager().GetString("Query05");
+        return GetResourceManager().GetString("DeleteShop");
     }
 
-    internal static string GetResourceString06()
+    internal static string GetDeleteEntry()
     {
-        return GetResourceManager().GetString("Query06");
+        return GetResourceManager().GetString("DeleteEntry");
     }
 
-    internal static string GetResourceString07()
+    internal static string GetUnlinkProductFromShop()
     {
-        return GetResourceManager().GetString("Query07");
+        return GetResourceManager().GetString("UnlinkProductFromShop");
     }
 
-    internal static string GetResourceString08()
+    internal static string GetUnlinkShopProducts()
     {
-        return GetResourceManager().GetString("Query08");
+        return GetResourceManager().GetString("UnlinkShopProducts");
     }
 
-    internal static string GetResourceString09()
+    internal static string GetInsertSetting()
     {
-        return GetResourceManager().GetString("Query09");
+        return GetResourceManager().GetString("InsertSetting");
     }
 
-    internal static string GetResourceString10()
+    internal static string GetInsertProduct()
     {
-        return GetResourceManager().GetString("Query10");
+        return GetResourceManager().GetString("InsertProduct");
     }
 
-    internal static string GetResourceString11()
+    internal static string GetInsertProductGroup()
     {
-        return GetResourceManager().GetString("Query11");
+        return GetResourceManager().GetString("InsertProductGroup");
     }
 
-    internal static string GetResourceString12()
+    internal static string GetInsertShop()
     {
-        return GetResourceManager().GetString("Query12");
+        return GetResourceManager().GetString("InsertShop");
     }
 
-    internal static string GetResourceString13()
+    internal static string GetInsertEntry()
     {
-        return GetResourceManager().GetString("Query13");
+        return GetResourceManager().GetString("InsertEntry");
     }
 
-    internal static string GetResourceString14()
+    internal static string GetLinkProductToShop()
     {
-        return GetResourceManager().GetString("Query14");
+        return GetResourceManager().GetString("LinkProductToShop");
     }
 
-    internal static string GetResourceString15()
+    internal static string GetLastInsertId()
     {
-        return GetResourceManager().GetString("Query15");
+        return GetResourceManager().GetString("LastInsertId");
     }
 
-    internal static string GetResourceString16()
+    internal static string GetShopProducts()
     {
-        return GetResourceManager().GetString("Query16");
+        return GetResourceManager().GetString("ShopProducts");
     }
 
-    internal static string GetResourceString17()
+    internal static string GetProductGroupProducts()
     {
-        return GetResourceManager().GetString("Query17");
+        return GetResourceManager().GetString("ProductGroupProducts");
     }
 
-    internal static string GetResourceString18()
+    internal static string GetProductGroupName()
     {
-        return GetResourceManager().GetString("Query18");
+        return GetResourceManager().GetString("ProductGroupName");
     }
 
-    internal static string GetResourceString19()
+    internal static string GetProductGroups()
     {
-        return GetResourceManager().GetString("Query19");
+        return GetResourceManager().GetString("ProductGroups");
     }
 
-    internal static string GetResourceString20()
+    internal static string GetSettings()
     {
-        return GetResourceManager().GetString("Query20");
+        return GetResourceManager().GetString("Settings");
     }
 
-    internal static string GetResourceString22()
+    internal static string GetEntries()
     {
-        return GetResourceManager().GetString("Query22");
+        return GetResourceManager().GetString("Entries");
     }
 
-    internal static string GetResourceString23()
+    internal static string GetEntriesWithProductGroup()
     {
-        return GetResourceManager().GetString("Query23");
+        return GetResourceManager().GetString("EntriesWithProductGroup");
     }
 
-    internal static string GetResourceString24()
+    internal static string GetEntriesWithShop()
     {
-        return GetResourceManager().GetString("Query24");
+        return GetResourceManager().GetString("EntriesWithShop");
     }
 
-    internal static string GetResourceString25()
+    internal static string GetShops()
     {
-        return GetResourceManager().GetString("Query25");
+        return GetResourceManager().GetString("Shops");
     }
 
-    internal static string GetResourceString26()
+    internal static string GetUpdateProduct()
     {
-        return GetResourceManager().GetString("Query26");
+        return GetResourceManager().GetString("UpdateProduct");
     }
 
-    internal static string GetResourceString27()
+    internal static string GetUpdateProductGroup()
     {
-        return GetResourceManager().GetString("Query27");
+        return GetResourceManager().GetString("UpdateProductGroup");
     }
 
-    internal static string GetResourceString28()
+    internal static string GetUpdateSetting()
     {
-        return GetResourceManager().GetString("Query28");
+        return GetResourceManager().GetString("UpdateSetting");
     }
 
-    internal static string GetResourceString29()
+    internal static string GetUpdateShop()
     {
-        return GetResourceManager().GetString("Query29");
+        return GetResourceManager().GetString("UpdateShop");
     }
 
-    internal static string GetResourceString30()
+    internal static string GetUpdateEntry()
     {
-        return GetResourceManager().GetString("Query30");
+        return GetResourceManager().GetString("UpdateEntry");
     }
 }

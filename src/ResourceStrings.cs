@@ -24,8 +24,7 @@ internal sealed class ResourceStrings
         {
             // The base name must match the embedded resource name exactly, or every lookup fails
             // at run time.
-            ResourceManager manager = new ResourceManager("MobileShoppingList.Properties.ResourceStrings", typeof(ResourceStrings).Assembly);
-            resourceManager = manager;
+            resourceManager = new ResourceManager("MobileShoppingList.Properties.ResourceStrings", typeof(ResourceStrings).Assembly);
         }
         return resourceManager;
     }
@@ -40,9 +39,9 @@ internal sealed class ResourceStrings
         resourceCulture = culture;
     }
 
-    internal static string GetStringOne()
+    internal static string GetAddImageName()
     {
-        return GetResourceManager().GetString("StringOne", resourceCulture);
+        return GetResourceManager().GetString("AddImage", resourceCulture);
     }
 
     internal static string GetLogoImageName()
@@ -52,18 +51,18 @@ internal sealed class ResourceStrings
         return GetResourceManager().GetString("HomeImage", resourceCulture);
     }
 
-    internal static string GetStringTwo()
+    internal static string GetCollapsedImageName()
     {
-        return GetResourceManager().GetString("StringTwo", resourceCulture);
+        return GetResourceManager().GetString("CollapsedImage", resourceCulture);
     }
 
-    internal static string GetStringThree()
+    internal static string GetImportImageName()
     {
-        return GetResourceManager().GetString("StringThree", resourceCulture);
+        return GetResourceManager().GetString("ImportImage", resourceCulture);
     }
 
-    internal static string GetStringFour()
+    internal static string GetExpandedImageName()
     {
-        return GetResourceManager().GetString("StringFour", resourceCulture);
+        return GetResourceManager().GetString("ExpandedImage", resourceCulture);
     }
 }

@@ -33,8 +33,7 @@ internal sealed class ResourceStrings2
         {
             // The base name must match the embedded resource's namespace and file name, or every
             // lookup fails.
-            ResourceManager temp = new ResourceManager("Mobile.ShoppingList.Resources.Resources", typeof(ResourceStrings2).Assembly);
-            resourceMan = temp;
+            resourceMan = new ResourceManager("Mobile.ShoppingList.Resources.Resources", typeof(ResourceStrings2).Assembly);
         }
         return resourceMan;
     }

@@ -24,8 +24,7 @@ internal sealed class VgaResources
         {
             // Reads a separate resource set from ResourceStrings, so the same keys here can return
             // different values.
-            ResourceManager manager = new ResourceManager("MobileShoppingList.Properties.VgaResources", typeof(VgaResources).Assembly);
-            resourceManager = manager;
+            resourceManager = new ResourceManager("MobileShoppingList.Properties.VgaResources", typeof(VgaResources).Assembly);
         }
         return resourceManager;
     }
@@ -40,9 +39,9 @@ internal sealed class VgaResources
         resourceCulture = culture;
     }
 
-    internal static string GetStringOne()
+    internal static string GetAddImageName()
     {
-        return GetResourceManager().GetString("StringOne", resourceCulture);
+        return GetResourceManager().GetString("AddImage", resourceCulture);
     }
 
     internal static string GetLogoVgaImageName()
@@ -52,18 +51,18 @@ internal sealed class VgaResources
         return GetResourceManager().GetString("HomeImage", resourceCulture);
     }
 
-    internal static string GetStringTwo()
+    internal static string GetCollapsedImageName()
     {
-        return GetResourceManager().GetString("StringTwo", resourceCulture);
+        return GetResourceManager().GetString("CollapsedImage", resourceCulture);
     }
 
-    internal static string GetStringThree()
+    internal static string GetImportImageName()
     {
-        return GetResourceManager().GetString("StringThree", resourceCulture);
+        return GetResourceManager().GetString("ImportImage", resourceCulture);
     }
 
-    internal static string GetStringFour()
+    internal static string GetExpandedImageName()
     {
-        return GetResourceManager().GetString("StringFour", resourceCulture);
+        return GetResourceManager().GetString("ExpandedImage", resourceCulture);
     }
 }
