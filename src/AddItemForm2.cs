@@ -9,7 +9,7 @@ using Mobile.ShoppingList.Aspects.UI;
 using StedySoft.SenseSDK;
 
 /// <summary>
-/// Form to rename a shopping list and to edit the items that compose it.
+/// Form to rename a shop and to edit the products it sells.
 /// </summary>
 public sealed class AddItemForm2 : MainForm3
 {
@@ -24,14 +24,14 @@ public sealed class AddItemForm2 : MainForm3
     private MainMenu menuMain;
 
     /// <summary>
-    /// Private field to hold the shopping list instance.
+    /// Private field to hold the shop instance.
     /// </summary>
-    private ValidatedItem shoppingList;
+    private ValidatedItem shop;
 
     /// <summary>
-    /// Private field to hold the items that compose this shopping list.
+    /// Private field to hold the products this shop sells.
     /// </summary>
-    private System.Collections.Generic.IList<ItemPair> brands;
+    private System.Collections.Generic.IList<ItemPair> products;
 
     /// <summary>
     /// Private field to hold the form header.
@@ -44,7 +44,7 @@ public sealed class AddItemForm2 : MainForm3
     private SenseLabelControl lblName;
 
     /// <summary>
-    /// Private field to hold the name of the shopping list.
+    /// Private field to hold the name of the shop.
     /// </summary>
     private SenseTextboxControl txtName;
 
@@ -56,23 +56,23 @@ public sealed class AddItemForm2 : MainForm3
     /// <summary>
     /// Private field to hold the button that shows the item count and opens the item editor.
     /// </summary>
-    private SenseButtonControl btnActionName;
+    private SenseButtonControl btnProducts;
 
     /// <summary>
     /// Private field to hold the go back button.
     /// </summary>
-    private SenseButtonControl btnActionItem;
+    private SenseButtonControl btnCancel;
 
     /// <summary>
     /// Private field to hold the button that accepts the changes.
     /// </summary>
-    private SenseButtonControl btnCancel;
+    private SenseButtonControl btnAccept;
 
     /// <summary>
     /// Initializes a new instance of the AddItemForm2 class.
     /// </summary>
-    /// <param name="shopping">The shopping list to edit.</param>
-    public AddItemForm2([NotNull] ValidatedItem shopping)
+    /// <param name="shop">The shop to edit.</param>
+    public AddItemForm2([NotNull] ValidatedItem shop)
     {
         // Must run first so the menu, size and Load handler exist before the controls below are
         // added.
@@ -82,9 +82,9 @@ public sealed class AddItemForm2 : MainForm3
         this.lblName = new SenseLabelControl();
         this.txtName = new SenseTextboxControl();
         this.lblItemCounter = new SenseLabelControl();
-        this.btnActionName = new SenseButtonControl();
-        this.btnActionItem = new SenseButtonControl();
+        this.btnProducts = new SenseButtonControl();
         this.btnCancel = new SenseButtonControl();
+        this.btnAccept = new SenseButtonControl();
 
         // Layout is suspended while the controls are positioned to avoid repeated layout passes.
         this.SuspendLayout();
@@ -105,7 +105,7 @@ public sealed class AddItemForm2 : MainForm3
         this.txtName.MaxLength = 40;
         this.txtName.Name = "txtName";
         this.txtName.Size = new Size(224, 32);
-        this.txtName.KeyPress += this.FormNameOnKeyPress;
+        this.txtName.KeyPress += this.NameOnKeyPress;
 
         this.lblItemCounter.Anchor = AnchorStyles.Top | AnchorStyles.Left;
         this.lblItemCounter.Location = new Point(8, 88);
@@ -113,25 +113,25 @@ public sealed class AddItemForm2 : MainForm3
         this.lblItemCounter.Size = new Size(200, 16);
         this.lblItemCounter.Text = "...";
 
-        this.btnActionName.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-        this.btnActionName.Location = new Point(8, 112);
-        this.btnActionName.Name = "btnActionName";
-        this.btnActionName.Size = new Size(224, 32);
-        this.btnActionName.Click += this.FormNameOnView;
+        this.btnProducts.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+        this.btnProducts.Location = new Point(8, 112);
+        this.btnProducts.Name = "btnProducts";
+        this.btnProducts.Size = new Size(224, 32);
+        this.btnProducts.Click += this.ProductsOnClick;
+
+        this.btnAccept.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+        this.btnAccept.Location = new Point(96, 144);
+        this.btnAccept.Name = "btnAccept";
+        this.btnAccept.Size = new Size(64, 32);
+        this.btnAccept.Text = "...";
+        this.btnAccept.Click += this.AcceptOnClick;
 
         this.btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-        this.btnCancel.Location = new Point(96, 144);
+        this.btnCancel.Location = new Point(168, 144);
         this.btnCancel.Name = "btnCancel";
         this.btnCancel.Size = new Size(64, 32);
         this.btnCancel.Text = "...";
-        this.btnCancel.Click += this.FormNameOnClick;
-
-        this.btnActionItem.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-        this.btnActionItem.Location = new Point(168, 144);
-        this.btnActionItem.Name = "btnActionItem";
-        this.btnActionItem.Size = new Size(64, 32);
-        this.btnActionItem.Text = "...";
-        this.btnActionItem.Click += this.FormNameOnCancel;
+        this.btnCancel.Click += this.CancelOnClick;
 
         // Coordinates above are given at 96 DPI and scaled to the device's real DPI.
         this.AutoScaleDimensions = new SizeF(96F, 96F);
@@ -140,19 +140,19 @@ public sealed class AddItemForm2 : MainForm3
         this.Controls.Add(this.lblName);
         this.Controls.Add(this.txtName);
         this.Controls.Add(this.lblItemCounter);
-        this.Controls.Add(this.btnActionName);
+        this.Controls.Add(this.btnProducts);
+        this.Controls.Add(this.btnAccept);
         this.Controls.Add(this.btnCancel);
-        this.Controls.Add(this.btnActionItem);
 
         this.ResumeLayout(false);
 
         // Ties the soft input panel to the name box so it appears when the box is focused.
         SIP.Enable(this.txtName.Handle);
 
-        this.shoppingList = shopping;
+        this.shop = shop;
         // Works on a copy of the items, so edits in the item dialog leave the list untouched until
         // the user confirms.
-        this.brands = new System.Collections.Generic.List<ItemPair>(this.shoppingList.GetProducts());
+        this.products = new System.Collections.Generic.List<ItemPair>(this.shop.GetProducts());
     }
 
     /// <summary>
@@ -187,7 +187,7 @@ public sealed class AddItemForm2 : MainForm3
         this.Menu = this.menuMain;
         this.Name = "FormAdding";
         this.Text = ResourceStrings2.GetResourceString13();
-        this.Load += this.FormNameOnLoad;
+        this.Load += this.FormOnLoad;
         this.ResumeLayout(false);
     }
 
@@ -195,10 +195,10 @@ public sealed class AddItemForm2 : MainForm3
     /// Updates the item counter button with the number of items.
     /// </summary>
     /// <param name="count">The number of items in the list.</param>
-    private void FormNameChanged_Action(int count)
+    private void ShowProductCount(int count)
     {
         // The resource format must take the count as argument {0}.
-        this.btnActionName.Text = string.Format(
+        this.btnProducts.Text = string.Format(
             CultureInfo.InvariantCulture,
             ResourceStrings2.GetResourceString12(),
             count);
@@ -210,47 +210,47 @@ public sealed class AddItemForm2 : MainForm3
     /// <param name="sender">The sender of the event.</param>
     /// <param name="e">Event information.</param>
     [UIProcess]
-    private void FormNameOnLoad(object sender, EventArgs e)
+    private void FormOnLoad(object sender, EventArgs e)
     {
         // Filled on Load rather than in the constructor so the name appears when the form is
         // shown.
-        this.txtName.Text = this.shoppingList.GetName();
-        this.FormNameChanged_Action(this.brands.Count);
+        this.txtName.Text = this.shop.GetName();
+        this.ShowProductCount(this.products.Count);
     }
 
     /// <summary>
-    /// Stores the name and the items in the shopping list and closes the form.
+    /// Stores the name and the products in the shop and closes the form.
     /// </summary>
-    private void FormNameOnClick()
+    private void Accept()
     {
         // Leading and trailing spaces are dropped; a name made only of spaces is treated as empty.
-        var shoppingListName = this.txtName.Text.Trim();
+        var shopName = this.txtName.Text.Trim();
 
         // An empty name keeps the form open with nothing saved and no message shown.
-        if (string.IsNullOrEmpty(shoppingListName))
+        if (string.IsNullOrEmpty(shopName))
         {
             return;
         }
 
-        this.shoppingList.SetName(shoppingListName);
+        this.shop.SetName(shopName);
 
         // First adds items present in the working copy but not yet in the list; items already
         // present are not added twice.
-        for (var i = 0; i < this.brands.Count; i++)
+        for (var i = 0; i < this.products.Count; i++)
         {
-            if (!this.shoppingList.GetProducts().Contains(this.brands[i]))
+            if (!this.shop.GetProducts().Contains(this.products[i]))
             {
-                this.shoppingList.GetProducts().Add(this.brands[i]);
+                this.shop.GetProducts().Add(this.products[i]);
             }
         }
 
         // Then removes list items no longer in the working copy; walking backwards keeps the
         // remaining indexes valid during removal.
-        for (var i = this.shoppingList.GetProducts().Count - 1; i >= 0; i--)
+        for (var i = this.shop.GetProducts().Count - 1; i >= 0; i--)
         {
-            if (!this.brands.Contains(this.shoppingList.GetProducts().Items(i)))
+            if (!this.products.Contains(this.shop.GetProducts().Items(i)))
             {
-                this.shoppingList.GetProducts().Remove(this.shoppingList.GetProducts().Items(i));                    
+                this.shop.GetProducts().Remove(this.shop.GetProducts().Items(i));                    
             }
         }
 
@@ -264,13 +264,13 @@ public sealed class AddItemForm2 : MainForm3
     /// <param name="sender">The sender of the event.</param>
     /// <param name="e">Event information.</param>
     [UIProcess]
-    private void FormNameOnKeyPress(object sender, KeyPressEventArgs e)
+    private void NameOnKeyPress(object sender, KeyPressEventArgs e)
     {
         // Enter in the name box confirms like the accept button does.
         if (e.KeyChar == Convert.ToChar(Keys.Enter))
         {
 
-            this.FormNameOnClick();
+            this.Accept();
         }
     }
 
@@ -280,9 +280,9 @@ public sealed class AddItemForm2 : MainForm3
     /// <param name="sender">The sender of the event.</param>
     /// <param name="e">Event information.</param>
     [UIProcess]
-    private void FormNameOnClick(object sender, EventArgs e)
+    private void AcceptOnClick(object sender, EventArgs e)
     {
-        this.FormNameOnClick();
+        this.Accept();
     }
 
     /// <summary>
@@ -291,11 +291,11 @@ public sealed class AddItemForm2 : MainForm3
     /// <param name="sender">The sender of the event.</param>
     /// <param name="e">Event information.</param>
     [UIProcess]
-    private void FormNameOnView(object sender, EventArgs e)
+    private void ProductsOnClick(object sender, EventArgs e)
     {
-        // The dialog edits this.brands directly; the count is only refreshed when it ends without
+        // The dialog edits this.products directly; the count is only refreshed when it ends without
         // Cancel.
-        using (var dialog = new ShoppingListForm(this.shoppingList, this.brands))
+        using (var dialog = new ShoppingListForm(this.shop, this.products))
         {
             dialog.Owner = this;
             if (dialog.ShowDialog() == DialogResult.Cancel)
@@ -304,7 +304,7 @@ public sealed class AddItemForm2 : MainForm3
             }
         }
 
-        this.FormNameChanged_Action(this.brands.Count);
+        this.ShowProductCount(this.products.Count);
     }
 
     /// <summary>
@@ -313,7 +313,7 @@ public sealed class AddItemForm2 : MainForm3
     /// <param name="sender">The sender of the event.</param>
     /// <param name="e">Event information.</param>
     [UIProcess]
-    private void FormNameOnCancel(object sender, EventArgs e)
+    private void CancelOnClick(object sender, EventArgs e)
     {
         this.DialogResult = DialogResult.Cancel;
     }

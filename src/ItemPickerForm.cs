@@ -20,7 +20,7 @@ public sealed class ItemPickerForm : MainForm3
 {
     #region Private Fields
 
-    private readonly ItemCollection smBrands;
+    private readonly ItemCollection smProductGroups;
     /// <summary>
     /// Shared by every category, so a product ticked in one category stays ticked when another is
     /// opened.
@@ -64,7 +64,7 @@ public sealed class ItemPickerForm : MainForm3
 
         this.ResumeLayout(false);
 
-        this.smBrands = new ItemCollection();
+        this.smProductGroups = new ItemCollection();
         this.smSelectedProducts = new List<ImportedItem>();
     }
 
@@ -88,8 +88,8 @@ public sealed class ItemPickerForm : MainForm3
     // Elements
     private IContainer components;
     private MainMenu mainMenu1;
-    private MenuItem menuItem1;
-    private MenuItem menuItem2;
+    private MenuItem menuItemOk;
+    private MenuItem menuItemCancel;
 
     protected override void Dispose(bool disposing)
     {
@@ -104,18 +104,18 @@ public sealed class ItemPickerForm : MainForm3
     void InitializeComponent()
     {
         this.mainMenu1 = new MainMenu();
-        this.menuItem1 = new MenuItem();
-        this.menuItem2 = new MenuItem();
+        this.menuItemOk = new MenuItem();
+        this.menuItemCancel = new MenuItem();
 
         this.SuspendLayout();
 
         // Menu Items
-        this.mainMenu1.MenuItems.Add(this.menuItem1);
-        this.mainMenu1.MenuItems.Add(this.menuItem2);
-        this.menuItem1.Text = "OK";
-        this.menuItem1.Click += menuItem1_Click;
-        this.menuItem2.Text = "Cancel";
-        this.menuItem2.Click += menuItem2_Click;
+        this.mainMenu1.MenuItems.Add(this.menuItemOk);
+        this.mainMenu1.MenuItems.Add(this.menuItemCancel);
+        this.menuItemOk.Text = "OK";
+        this.menuItemOk.Click += menuItemOk_Click;
+        this.menuItemCancel.Text = "Cancel";
+        this.menuItemCancel.Click += menuItemCancel_Click;
 
         // Form
         AutoScaleDimensions = new SizeF(96F, 96F);
@@ -177,9 +177,9 @@ public sealed class ItemPickerForm : MainForm3
     void ItemPickerForm_Load(object sender, EventArgs e)
     {
         this.senseList.BeginUpdate();
-        for (int i = 0; i < this.smBrands.Count; i++)
+        for (int i = 0; i < this.smProductGroups.Count; i++)
         {
-            SensePanelMoreItem panel = Create(this.smBrands.GetItem(i));
+            SensePanelMoreItem panel = Create(this.smProductGroups.GetItem(i));
             this.senseList.AddItem(panel);
         }
         this.senseList.EndUpdate();
@@ -240,7 +240,7 @@ public sealed class ItemPickerForm : MainForm3
     }
 
     [UIProcess]
-    void menuItem1_Click(object sender, EventArgs e)
+    void menuItemOk_Click(object sender, EventArgs e)
     {
         // Any header text other than these two literals throws, so renaming either one means
         // changing the matching handler as well.
@@ -259,7 +259,7 @@ public sealed class ItemPickerForm : MainForm3
         }
     }
 
-    void menuItem2_Click(object sender, EventArgs e)
+    void menuItemCancel_Click(object sender, EventArgs e)
     {
         this.DialogResult = DialogResult.Cancel;
     }

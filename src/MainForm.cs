@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 /// <summary>
-/// Contains implementation for the shopping lists window
+/// Contains implementation for the product groups window
 /// </summary>
 public sealed class MainForm : MainForm3
 {
@@ -19,7 +19,7 @@ public sealed class MainForm : MainForm3
     private MenuItem removeMenuItem;
     private MenuItem backMenuItem;
     private MenuItem addMenuItem;
-    private ItemCollection shoppingLists;
+    private ItemCollection productGroups;
     private SenseHeaderControl header;
     private SenseListControl list;
 
@@ -46,10 +46,10 @@ public sealed class MainForm : MainForm3
         list.ThreadSleep = 100;
         list.Velocity = 0.9f;
         list.Springback = 0.35f;
-        list.MouseDown += ShoppingListMouseDown;
-        list.OnBeforeShowItemChildren += BeforeShowShoppingListItems;
-        list.OnShowItemChildren += ShowShoppingListItems;
-        list.OnHideItemChildren += HideShoppingListItems;
+        list.MouseDown += ProductGroupMouseDown;
+        list.OnBeforeShowItemChildren += BeforeShowProductGroupItems;
+        list.OnShowItemChildren += ShowProductGroupItems;
+        list.OnHideItemChildren += HideProductGroupItems;
 
         AutoScaleDimensions = new System.Drawing.SizeF(96f, 96f);
         AutoScaleMode = AutoScaleMode.Dpi;
@@ -58,7 +58,7 @@ public sealed class MainForm : MainForm3
 
         ResumeLayout(false);
 
-        shoppingLists = new ItemCollection();
+        productGroups = new ItemCollection();
     }
 
     #endregion
@@ -93,16 +93,16 @@ public sealed class MainForm : MainForm3
         contextMenu.MenuItems.Add(removeMenuItem);
 
         editMenuItem.Text = StringDecryptor.DecodeString(-538657209);
-        editMenuItem.Click += EditShoppingList;
+        editMenuItem.Click += EditProductGroup;
 
         removeMenuItem.Text = StringDecryptor.DecodeString(-538657092);
-        removeMenuItem.Click += RemoveShoppingListClick;
+        removeMenuItem.Click += RemoveProductGroupClick;
 
         backMenuItem.Text = StringDecryptor.DecodeString(-538660426);
         backMenuItem.Click += GoBack;
 
         addMenuItem.Text = StringDecryptor.DecodeString(-538660070);
-        addMenuItem.Click += AddShoppingList;
+        addMenuItem.Click += AddProductGroup;
 
         AutoScaleDimensions = new System.Drawing.SizeF(96f, 96f);
         AutoScaleMode = AutoScaleMode.Dpi;
@@ -124,11 +124,11 @@ public sealed class MainForm : MainForm3
 
         
     [UIProcess]
-    private void AddShoppingList(object sender, EventArgs e)
+    private void AddProductGroup(object sender, EventArgs e)
     {
-        var shoppingList = new ShoppingItem();
+        var productGroup = new ShoppingItem();
 
-        using(var dialog = new AddItemForm(shoppingList))
+        using(var dialog = new AddItemForm(productGroup))
         {
             dialog.Owner = this;
 
@@ -140,25 +140,25 @@ public sealed class MainForm : MainForm3
 
         // Reached only when the dialog was not cancelled; a cancelled dialog adds neither an entry
         // nor a panel.
-        shoppingLists.Add(shoppingList);
+        productGroups.Add(productGroup);
 
-        var panel = CreateShoppingListPanel(shoppingList);
+        var panel = CreateProductGroupPanel(productGroup);
 
         list.BeginUpdate();
         list.AddItem(panel);
         list.EndUpdate();
 
-        SortShoppingLists();
+        SortProductGroups();
     }
 
         
     [UIProcess]
-    private void EditShoppingList(object sender, EventArgs e)
+    private void EditProductGroup(object sender, EventArgs e)
     {
         var panel = (SensePanelMoreItem)(list.FocusedItem);
-        var shoppingList = (ShoppingItem)panel.Tag;
+        var productGroup = (ShoppingItem)panel.Tag;
 
-        using (var dialog = new AddItemForm(shoppingList))
+        using (var dialog = new AddItemForm(productGroup))
         {
             dialog.Owner = this;
 
@@ -170,35 +170,35 @@ public sealed class MainForm : MainForm3
 
         // Runs after the dialog changed the name so the new name is stored before the panel text and
         // order are refreshed.
-        shoppingLists.UpdateItem(shoppingList);
+        productGroups.UpdateItem(productGroup);
 
-        panel.PrimaryText = shoppingList.GetName();
+        panel.PrimaryText = productGroup.GetName();
 
-        SortShoppingLists();
+        SortProductGroups();
     }
 
         
-    private void RemoveShoppingListClick(object sender, EventArgs e)
+    private void RemoveProductGroupClick(object sender, EventArgs e)
     {
-        // Removal asks for confirmation first; answering No leaves the list and its panel
+        // Removal asks for confirmation first; answering No leaves the group and its panel
         // untouched.
         if(SenseMessageBox.Show(LocalizedStrings.GetRemoveProductGroupQuestion(), LocalizedStrings.GetQuestionCaption(), SenseMessageBoxButtons.YesNo) == DialogResult.No)
         {
             return;
         }
 
-        RemoveShoppingList();
+        RemoveProductGroup();
     }
 
     [UIProcess]
-    private void RemoveShoppingList()
+    private void RemoveProductGroup()
     {
         var panel = (SensePanelMoreItem)list.FocusedItem;
-        var shoppingList = (ShoppingItem)panel.Tag;
+        var productGroup = (ShoppingItem)panel.Tag;
 
         // The entry leaves the collection before its panel is removed, keeping the
         // one-panel-per-entry pairing the sort relies on.
-        shoppingLists.Remove(shoppingList);
+        productGroups.Remove(productGroup);
 
         list.BeginUpdate();
         list.RemoveItem(panel);
@@ -209,10 +209,10 @@ public sealed class MainForm : MainForm3
     private void AddItem(object sender, EventArgs e)
     {
         var parentPanel = (SensePanelMoreItem)list.ParentFocusedItem;
-        var shoppingList = (ShoppingItem)parentPanel.Tag;
-        var item = new ImportedItem(shoppingList);
+        var productGroup = (ShoppingItem)parentPanel.Tag;
+        var item = new ImportedItem(productGroup);
 
-        using (var dialog = new ItemEntryForm2(shoppingLists, item))
+        using (var dialog = new ItemEntryForm2(productGroups, item))
         {
             dialog.Owner = this;
 
@@ -222,11 +222,11 @@ public sealed class MainForm : MainForm3
             }
         }
 
-        // The dialog may have moved the item to a different list, so it is added to whichever list
-        // it now belongs to; a panel is created only when that is the list on screen.
+        // The dialog may have moved the item to a different group, so it is added to whichever group
+        // it now belongs to; a panel is created only when that is the group on screen.
         item.GetShoppingItem().GetItems().Add(item);
 
-        if (item.GetShoppingItem().Equals(shoppingList))
+        if (item.GetShoppingItem().Equals(productGroup))
         {
             var panel = CreateItemPanel(item);
 
@@ -244,7 +244,7 @@ public sealed class MainForm : MainForm3
         var panel = (SensePanelItem)list.FocusedItem;
         var item = (ImportedItem)panel.Tag;
 
-        using (var dialog = new ItemEntryForm2(shoppingLists, item))
+        using (var dialog = new ItemEntryForm2(productGroups, item))
         {
             dialog.Owner = this;
 
@@ -255,10 +255,10 @@ public sealed class MainForm : MainForm3
         }
 
         var parentPanel = (SensePanelMoreItem)list.ParentFocusedItem;
-        var shoppingList = (ShoppingItem)parentPanel.Tag;
+        var productGroup = (ShoppingItem)parentPanel.Tag;
 
-        // The item stayed in the open list, so only its name and position change.
-        if (item.GetShoppingItem().Equals(shoppingList))
+        // The item stayed in the open group, so only its name and position change.
+        if (item.GetShoppingItem().Equals(productGroup))
         {
             item.GetShoppingItem().GetItems().UpdateItem(item);
             panel.PrimaryText = item.GetName();
@@ -266,9 +266,9 @@ public sealed class MainForm : MainForm3
             return;
         }
 
-        // The item moved to another list: it leaves the open one and its panel is removed, since
+        // The item moved to another group: it leaves the open one and its panel is removed, since
         // it no longer belongs in this view.
-        shoppingList.GetItems().Remove(item);
+        productGroup.GetItems().Remove(item);
         item.GetShoppingItem().GetItems().Add(item);
 
         list.BeginUpdate();
@@ -312,7 +312,7 @@ public sealed class MainForm : MainForm3
 
     #region Mouse Handlers
 
-    private void ShoppingListMouseDown(object sender, MouseEventArgs e)
+    private void ProductGroupMouseDown(object sender, MouseEventArgs e)
     {
         var point = new System.Drawing.Point(e.X, e.Y);
 
@@ -358,7 +358,7 @@ public sealed class MainForm : MainForm3
     {
         var point = new System.Drawing.Point(e.X, e.Y);
 
-        // Same hold detection as the shopping-list view, but rows here are item panels; the
+        // Same hold detection as the product-group view, but rows here are item panels; the
         // handler is swapped in and out by the show and hide handlers, so the cast below matches
         // the current view.
         for (int index = list.TopIndex; index < list.Count; index++)
@@ -397,13 +397,13 @@ public sealed class MainForm : MainForm3
 
     #region Panel Creation
 
-    private SensePanelMoreItem CreateShoppingListPanel(ShoppingItem shoppingList)
+    private SensePanelMoreItem CreateProductGroupPanel(ShoppingItem productGroup)
     {
-        // A fresh GUID names each panel so names never collide between lists or items with the
+        // A fresh GUID names each panel so names never collide between groups or items with the
         // same text.
         var panel = new SensePanelMoreItem(Guid.NewGuid().ToString());
-        panel.PrimaryText = shoppingList.GetName();
-        panel.Tag = shoppingList;
+        panel.PrimaryText = productGroup.GetName();
+        panel.Tag = productGroup;
         panel.ButtonAnimation = true;
         // Only part of the row acts as the button, leaving the rest free for the press-and-hold
         // handling.
@@ -425,13 +425,13 @@ public sealed class MainForm : MainForm3
     #region Sorting
 
     /// <summary>
-    /// Panels are not moved; instead each panel at a given index takes the name and tag of the list
+    /// Panels are not moved; instead each panel at a given index takes the name and tag of the group
     /// at the same sorted position. This relies on the control holding exactly one panel per entry
-    /// in shoppingLists, in the same count.
+    /// in productGroups, in the same count.
     /// </summary>
-    private void SortShoppingLists()
+    private void SortProductGroups()
     {
-        var sorted = shoppingLists.OrderBy(shoppingList => shoppingList.GetName()).ToArray();
+        var sorted = productGroups.OrderBy(productGroup => productGroup.GetName()).ToArray();
         for (int index = 0; index < sorted.Length; index++)
         {
             var panel = (SensePanelMoreItem)list[index];
@@ -448,13 +448,13 @@ public sealed class MainForm : MainForm3
 
     /// <summary>
     /// Item-level version of the reorder above; it assumes the visible rows are the children of the
-    /// focused parent, one per item of that list.
+    /// focused parent, one per item of that group.
     /// </summary>
     private void SortItems()
     {
         var parentPanel = (SensePanelMoreItem)list.ParentFocusedItem;
-        var shoppingList = (ShoppingItem)parentPanel.Tag;
-        var sorted = shoppingList.GetItems().OrderBy(item => item.GetName()).ToArray();
+        var productGroup = (ShoppingItem)parentPanel.Tag;
+        var sorted = productGroup.GetItems().OrderBy(item => item.GetName()).ToArray();
         for (int index = 0; index < sorted.Length; index++)
         {
             var panel = (SensePanelItem)list[index];
@@ -472,14 +472,14 @@ public sealed class MainForm : MainForm3
     #region List Children
 
     [UIProcess]
-    private void BeforeShowShoppingListItems(SenseListControl.ISenseListItem listItem, ref bool cancel)
+    private void BeforeShowProductGroupItems(SenseListControl.ISenseListItem listItem, ref bool cancel)
     {
         var parentPanel = (SensePanelMoreItem)listItem;
-        var shoppingList = (ShoppingItem)parentPanel.Tag;
-        var sorted = shoppingList.GetItems().OrderBy(item => item.GetName()).ToArray();
+        var productGroup = (ShoppingItem)parentPanel.Tag;
+        var sorted = productGroup.GetItems().OrderBy(item => item.GetName()).ToArray();
 
         // Reuses the child panels already attached to the parent and creates panels only for items
-        // beyond them, so reopening a list never duplicates rows. Children beyond the item count
+        // beyond them, so reopening a group never duplicates rows. Children beyond the item count
         // are left as they are.
         for (int index = 0; index < sorted.Length; index++)
         {
@@ -498,44 +498,44 @@ public sealed class MainForm : MainForm3
     }
 
     [UIProcess]
-    private void ShowShoppingListItems(SenseListControl.ISenseListItem listItem)
+    private void ShowProductGroupItems(SenseListControl.ISenseListItem listItem)
     {
         // The header text doubles as the view state: GoBack compares it against the same two
         // decoded strings to decide between closing the window and returning to the parent.
         header.Text = StringDecryptor.DecodeString(-538660539);
 
         // Each handler is removed before its counterpart is added so a menu command is never bound
-        // to both the list-level and item-level action at once; the hide handler must undo exactly
+        // to both the group-level and item-level action at once; the hide handler must undo exactly
         // these pairs.
-        list.MouseDown -= ShoppingListMouseDown;
+        list.MouseDown -= ProductGroupMouseDown;
         list.MouseDown += ItemMouseDown;
 
-        addMenuItem.Click -= AddShoppingList;
+        addMenuItem.Click -= AddProductGroup;
         addMenuItem.Click += AddItem;
 
-        editMenuItem.Click -= EditShoppingList;
+        editMenuItem.Click -= EditProductGroup;
         editMenuItem.Click += EditItem;
 
-        removeMenuItem.Click -= RemoveShoppingListClick;
+        removeMenuItem.Click -= RemoveProductGroupClick;
         removeMenuItem.Click += DeleteItem;
     }
 
     [UIProcess]
-    private void HideShoppingListItems(SenseListControl.ISenseListItem listItem)
+    private void HideProductGroupItems(SenseListControl.ISenseListItem listItem)
     {
         header.Text = StringDecryptor.DecodeString(-538660495);
 
         list.MouseDown -= ItemMouseDown;
-        list.MouseDown += ShoppingListMouseDown;
+        list.MouseDown += ProductGroupMouseDown;
 
         addMenuItem.Click -= AddItem;
-        addMenuItem.Click += AddShoppingList;
+        addMenuItem.Click += AddProductGroup;
 
         editMenuItem.Click -= EditItem;
-        editMenuItem.Click += EditShoppingList;
+        editMenuItem.Click += EditProductGroup;
 
         removeMenuItem.Click -= DeleteItem;
-        removeMenuItem.Click += RemoveShoppingListClick;
+        removeMenuItem.Click += RemoveProductGroupClick;
     }
 
     #endregion
@@ -549,9 +549,9 @@ public sealed class MainForm : MainForm3
         // redraws once.
         list.BeginUpdate();
 
-        for (int index = 0; index < shoppingLists.Count; index++)
+        for (int index = 0; index < productGroups.Count; index++)
         {
-            var panel = CreateShoppingListPanel(shoppingLists.GetItem(index));
+            var panel = CreateProductGroupPanel(productGroups.GetItem(index));
             list.AddItem(panel);
         }
 

@@ -12,8 +12,8 @@ public sealed class MainForm2 : MainForm3
     private const uint GN_CONTEXTMENU = 1000;
 
     private ItemList items;
-    private SenseHeaderControl mainMenu;
-    private SenseListControl productsList;
+    private SenseHeaderControl header;
+    private SenseListControl shopsList;
 
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.MainMenu mainMenu1;
@@ -32,28 +32,28 @@ public sealed class MainForm2 : MainForm3
         // added.
         this.SuspendLayout();
 
-        this.mainMenu = new SenseHeaderControl();
-        this.productsList = new SenseListControl();
+        this.header = new SenseHeaderControl();
+        this.shopsList = new SenseListControl();
 
         // 
-        // mainMenu 
+        // header 
         // 
-        this.mainMenu.Dock = System.Windows.Forms.DockStyle.Top;
-        this.mainMenu.Name = "mainMenu";
-        this.mainMenu.Text = "Список покупок";
+        this.header.Dock = System.Windows.Forms.DockStyle.Top;
+        this.header.Name = "header";
+        this.header.Text = "Список покупок";
 
         // 
-        // productsList 
+        // shopsList 
         // 
-        this.productsList.Dock = DockStyle.Fill;
-        this.productsList.Name = "productsList";
+        this.shopsList.Dock = DockStyle.Fill;
+        this.shopsList.Name = "shopsList";
         // These values tune the kinetic scrolling: drag threshold, animation step delay, fling
         // velocity and bounce at the ends.
-        this.productsList.MinimumMovement = 15;
-        this.productsList.ThreadSleep = 100;
-        this.productsList.Velocity = 0.9f;
-        this.productsList.Springback = 0.35f;
-        this.productsList.MouseDown += new MouseEventHandler(this.productsList_MouseDown);
+        this.shopsList.MinimumMovement = 15;
+        this.shopsList.ThreadSleep = 100;
+        this.shopsList.Velocity = 0.9f;
+        this.shopsList.Springback = 0.35f;
+        this.shopsList.MouseDown += new MouseEventHandler(this.shopsList_MouseDown);
 
         // 
         // MainForm2 
@@ -62,20 +62,20 @@ public sealed class MainForm2 : MainForm3
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
         // The list is added before the header, so the header docks to the top first and the list
         // fills the space that remains.
-        this.Controls.Add(this.productsList);
-        this.Controls.Add(this.mainMenu);
+        this.Controls.Add(this.shopsList);
+        this.Controls.Add(this.header);
 
         this.ResumeLayout(false);
 
         // Создадим список товаров
         this.items = new ItemList();
     }
-    private SensePanelItem CreateItem(ValidatedItem prod)
+    private SensePanelItem CreateItem(ValidatedItem shop)
     {
         // A new Guid gives each row a unique name, even when two items have the same text.
         SensePanelItem item = new SensePanelItem(Guid.NewGuid().ToString());
-        item.PrimaryText = prod.GetName();
-        item.Tag = prod;
+        item.PrimaryText = shop.GetName();
+        item.Tag = shop;
         item.ButtonAnimation = true;
 
         return item;
@@ -92,16 +92,16 @@ public sealed class MainForm2 : MainForm3
     private void MainForm_Loaded(object sender, EventArgs e)
     {
         // Заполним список товаров
-        productsList.BeginUpdate();
+        shopsList.BeginUpdate();
 
         // Rows are created in the item list's stored order inside a single update batch.
         for (int i = 0; i < this.items.Count; i++)
         {
             SenseListControl.ISenseListItem item = CreateItem(this.items[i]);
-            this.productsList.AddItem(item);
+            this.shopsList.AddItem(item);
         }
 
-        this.productsList.EndUpdate();
+        this.shopsList.EndUpdate();
     }
     /// <summary>
     /// Handle Form close event
@@ -113,7 +113,7 @@ public sealed class MainForm2 : MainForm3
     {
         // The rows are cleared while the form is closing, and the list itself is disposed only
         // after the form has closed.
-        this.productsList.Clear();
+        this.shopsList.Clear();
     }
     /// <summary>
     /// Handle Form closed event
@@ -123,23 +123,23 @@ public sealed class MainForm2 : MainForm3
     [UIProcess]
     private void MainForm_Closed(object sender, System.EventArgs e)
     {
-        this.productsList.Dispose();
+        this.shopsList.Dispose();
     }
     /// <summary>
     /// Handle the controls MouseDown event
     /// <param name="sender" />the object that is sending the event
     /// <param name="e" />event handler information
     /// </summary>
-    private void productsList_MouseDown(object sender, MouseEventArgs e)
+    private void shopsList_MouseDown(object sender, MouseEventArgs e)
     {
         Point point = new Point(e.X, e.Y);
 
         // Only the rows on screen can be under the finger, so the scan starts at the first visible
         // row and stops at the first row below the list's visible area.
-        for (int i = productsList.TopIndex; i < productsList.Count; i++)
+        for (int i = shopsList.TopIndex; i < shopsList.Count; i++)
         {
-            SensePanelItem item = (SensePanelItem)this.productsList[i];
-            if (!productsList.ClientRectangle.IntersectsWith(item.ClientRectangle))
+            SensePanelItem item = (SensePanelItem)this.shopsList[i];
+            if (!shopsList.ClientRectangle.IntersectsWith(item.ClientRectangle))
                 break;
 
             if (item.ClientRectangle.Contains(point))
@@ -148,7 +148,7 @@ public sealed class MainForm2 : MainForm3
                 // from the struct's own marshalled size before the call.
                 NativeLayout gestureInfo = new NativeLayout();
                 gestureInfo.Size = (uint)Marshal.SizeOf(gestureInfo);
-                gestureInfo.Handle = productsList.Handle;
+                gestureInfo.Handle = shopsList.Handle;
                 gestureInfo.Id = point.X;
                 gestureInfo.Flags = point.Y;
                 gestureInfo.Data = GestureFlags.ReturnCommand;
@@ -157,7 +157,7 @@ public sealed class MainForm2 : MainForm3
                 // tap or drag, so only then is the menu shown.
                 if (ShellNativeMethods.SHRecognizeGesture(gestureInfo) == GN_CONTEXTMENU)
                 {
-                    contextMenu1.Show(productsList, point);
+                    contextMenu1.Show(shopsList, point);
                     // The menu takes the release of the press, so the row gets its mouse-up here.
                     // Without it, the row's button animation would be left in the pressed state.
                     item.OnMouseUp(point.X, point.Y);
@@ -172,11 +172,11 @@ public sealed class MainForm2 : MainForm3
     /// <param name="e" />event handler information
     /// </summary>
     [UIProcess]
-    private void contextMenuItemAdd_Click(object sender, EventArgs e)
+    private void menuItemAdd_Click(object sender, EventArgs e)
     {
         // Покажем окно добавления продукта
-        ValidatedItem prod = new ValidatedItem();
-        AddItemForm2 form = new AddItemForm2(prod);
+        ValidatedItem shop = new ValidatedItem();
+        AddItemForm2 form = new AddItemForm2(shop);
         try
         {
             form.Owner = this;
@@ -191,13 +191,13 @@ public sealed class MainForm2 : MainForm3
         }
 
         // Добавим в список
-        this.items.Add(prod);
+        this.items.Add(shop);
 
         // Покажем в списке
-        SensePanelItem item = CreateItem(prod);
-        productsList.BeginUpdate();
-        productsList.AddItem(item);
-        productsList.EndUpdate();
+        SensePanelItem item = CreateItem(shop);
+        shopsList.BeginUpdate();
+        shopsList.AddItem(item);
+        shopsList.EndUpdate();
 
         // Отсортируем
         this.SortItems();
@@ -211,9 +211,9 @@ public sealed class MainForm2 : MainForm3
     private void contextMenuItemEdit_Click(object sender, EventArgs e)
     {
         // Отобразим форму редактирования
-        SensePanelItem selectedItem = (SensePanelItem)this.productsList.FocusedItem;
-        ValidatedItem prod = (ValidatedItem)selectedItem.Tag;
-        AddItemForm2 form = new AddItemForm2(prod);
+        SensePanelItem selectedItem = (SensePanelItem)this.shopsList.FocusedItem;
+        ValidatedItem shop = (ValidatedItem)selectedItem.Tag;
+        AddItemForm2 form = new AddItemForm2(shop);
         try
         {
             form.Owner = this;
@@ -226,10 +226,10 @@ public sealed class MainForm2 : MainForm3
         }
 
         // Сохраним изменения
-        this.items.UpdateItem(prod);
+        this.items.UpdateItem(shop);
 
         // Отобразим в списке
-        selectedItem.PrimaryText = prod.GetName();
+        selectedItem.PrimaryText = shop.GetName();
 
         // Отсортируем
         this.SortItems();
@@ -242,15 +242,15 @@ public sealed class MainForm2 : MainForm3
     [UIProcess]
     private void contextMenuItemRemove_Click(object sender, EventArgs e)
     {
-        SensePanelItem selectedItem = (SensePanelItem)this.productsList.FocusedItem;
-        ValidatedItem prod = (ValidatedItem)selectedItem.Tag;
+        SensePanelItem selectedItem = (SensePanelItem)this.shopsList.FocusedItem;
+        ValidatedItem shop = (ValidatedItem)selectedItem.Tag;
         // The item is removed from both the data list and the screen list. Removing an item keeps
         // the rest in order, so no re-sort is needed.
-        this.items.Remove(prod);
+        this.items.Remove(shop);
 
-        this.productsList.BeginUpdate();
-        this.productsList.RemoveItem(selectedItem);
-        this.productsList.EndUpdate();
+        this.shopsList.BeginUpdate();
+        this.shopsList.RemoveItem(selectedItem);
+        this.shopsList.EndUpdate();
     }
     /// <summary>
     /// Handle Close menu item click event
@@ -270,16 +270,16 @@ public sealed class MainForm2 : MainForm3
         // The rows are not moved. Each row is rewritten in place with the item that belongs at its
         // position after sorting by text, so the list and its rows end up in the same order. This
         // relies on the list having at least as many rows as there are items.
-        ValidatedItem[] items = this.items.OrderBy(ProductFullName).ToArray();
+        ValidatedItem[] items = this.items.OrderBy(ShopName).ToArray();
 
         for (int i = 0; i < items.Length; i++)
         {
-            SensePanelItem item = (SensePanelItem)this.productsList[i];
+            SensePanelItem item = (SensePanelItem)this.shopsList[i];
 
-            ValidatedItem prod = (ValidatedItem)item.Tag;
+            ValidatedItem shop = (ValidatedItem)item.Tag;
             // Only rows whose item changed position are rewritten, so a row that is already in
             // place keeps its text and tag.
-            if (!prod.Equals(items[i]))
+            if (!shop.Equals(items[i]))
             {
                 item.PrimaryText = items[i].GetName();
                 item.Tag = items[i];
@@ -287,9 +287,9 @@ public sealed class MainForm2 : MainForm3
         }
     }
 
-    private static string ProductFullName(ValidatedItem prod)
+    private static string ShopName(ValidatedItem shop)
     {
-        return prod.GetName();
+        return shop.GetName();
     }
     #endregion
 
@@ -341,7 +341,7 @@ public sealed class MainForm2 : MainForm3
         // menuItemAdd
         // 
         this.menuItemAdd.Text = StringDecryptor.DecodeString(-538660070);
-        this.menuItemAdd.Click += new System.EventHandler(this.contextMenuItemAdd_Click);
+        this.menuItemAdd.Click += new System.EventHandler(this.menuItemAdd_Click);
         // 
         // MainForm2
         // 

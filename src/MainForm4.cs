@@ -28,7 +28,7 @@ public sealed class MainForm4 : MainForm3
     private StedySoft.SenseSDK.SenseListControl senseListView;
     private System.ComponentModel.IContainer components;
 
-    private System.Windows.Forms.MainMenu _menu1;
+    private System.Windows.Forms.MainMenu _mainMenu;
     private System.Windows.Forms.MenuItem _menuFile;
     private System.Windows.Forms.MenuItem _menuItemAbout;
     private System.Windows.Forms.MenuItem _menuItemExit;
@@ -140,12 +140,12 @@ public sealed class MainForm4 : MainForm3
 
         SIP.Enable(this.inputbox.Handle);
         this._displayOptions = new ListDisplayOptions();
-        this._shoppingItems = this.getShoppingItemRepository();
+        this._shoppingItems = this.loadShoppingItems();
     }
 
     private void InitializeComponent()
     {
-        this._menu1 = new global::System.Windows.Forms.MainMenu();
+        this._mainMenu = new global::System.Windows.Forms.MainMenu();
 
         this._menuEdit = new global::System.Windows.Forms.MenuItem();
         this._menuItemClearList = new global::System.Windows.Forms.MenuItem();
@@ -165,10 +165,10 @@ public sealed class MainForm4 : MainForm3
 
         this.SuspendLayout();
         // 
-        // _menu1
+        // _mainMenu
         // 
-        this._menu1.MenuItems.Add(this._menuEdit);
-        this._menu1.MenuItems.Add(this._menuFile);
+        this._mainMenu.MenuItems.Add(this._menuEdit);
+        this._mainMenu.MenuItems.Add(this._menuFile);
         // 
         // _menuEdit
         // 
@@ -246,7 +246,7 @@ public sealed class MainForm4 : MainForm3
         this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
         this.ClientSize = new System.Drawing.Size(240, 268);
-        this.Menu = this._menu1;
+        this.Menu = this._mainMenu;
         this.Name = "MainForm";
         this.Text = "Einkaufsliste";
         this.Closed += new System.EventHandler(this.MainForm_Closed);
@@ -286,19 +286,19 @@ public sealed class MainForm4 : MainForm3
 
         listItem.ButtonAnimation = true;
         listItem.ProcessEntireButton = false;
-        listItem.OnStatusChanged += new SensePanelCheckboxItem.StatusEventHandler(this.OnListItemStatueChanged);
+        listItem.OnStatusChanged += new SensePanelCheckboxItem.StatusEventHandler(this.OnListItemStatusChanged);
         return listItem;
     }
 
     [UIProcess]
-    private void removeItemsQuestion()
+    private void clearList()
     {
         this._shoppingItems.Clear();
         this.populateList();
     }
 
     [UIProcess]
-    private void clearItemsQuestion()
+    private void removeCheckedItems()
     {
         this._shoppingItems.RemovePurchased();
         this.populateList();
@@ -306,10 +306,10 @@ public sealed class MainForm4 : MainForm3
 
     private void populateList()
     {
-        // The repository is rebuilt from the current grouping option on every refresh, so a
+        // The entries are reloaded for the current grouping option on every refresh, so a
         // grouping change made in the settings dialog takes effect here; anything held only in the
         // old _shoppingItems instance and not kept by ValidatedList is lost at this point.
-        _shoppingItems = getShoppingItemRepository();
+        _shoppingItems = loadShoppingItems();
 
         var shoppingItems = getSortedItems(_shoppingItems);
 
@@ -393,7 +393,7 @@ public sealed class MainForm4 : MainForm3
         }
     }
 
-    private ValidatedList getShoppingItemRepository()
+    private ValidatedList loadShoppingItems()
     {
         switch (_displayOptions.Grouping)
         {
@@ -450,7 +450,7 @@ public sealed class MainForm4 : MainForm3
         for (int i = 0; i < importedItems.Count; i++)
         {
             var shoppingItem = new ShoppingItem2(importedItems[i].GetName());
-            shoppingItem.SetProductId(new int?(importedItems[i].GetId()));
+            shoppingItem.SetProductId(importedItems[i].GetId());
             this._shoppingItems.Add(shoppingItem);
         }
 
@@ -482,11 +482,11 @@ public sealed class MainForm4 : MainForm3
     }
 
     [UIProcess]
-    private void OnListItemStatueChanged(object sender, ItemStatus status)
+    private void OnListItemStatusChanged(object sender, ItemStatus status)
     {
         var senseItem = (SensePanelCheckboxItem)sender;
         var shoppingItem = (ShoppingItem2)senseItem.Tag;
-        shoppingItem.SetPurchased(status == ItemStatus.On ? true : false);
+        shoppingItem.SetPurchased(status == ItemStatus.On);
         // UpdateItem runs after the purchased flag changes so the item is stored before the view is
         // rebuilt from the repository.
         this._shoppingItems.UpdateItem(shoppingItem);
@@ -513,15 +513,15 @@ public sealed class MainForm4 : MainForm3
             {
                 // The gesture structure carries the tap point in Id and Flags and its own byte
                 // size in Size, which the native call needs to read the structure correctly.
-                var ss = new NativeLayout();
-                ss.Size = (uint)Marshal.SizeOf(ss);
-                ss.Handle = this.senseListView.Handle;
-                ss.Id = p.X;
-                ss.Flags = p.Y;
-                ss.Data = GestureFlags.ReturnCommand;
+                var gestureInfo = new NativeLayout();
+                gestureInfo.Size = (uint)Marshal.SizeOf(gestureInfo);
+                gestureInfo.Handle = this.senseListView.Handle;
+                gestureInfo.Id = p.X;
+                gestureInfo.Flags = p.Y;
+                gestureInfo.Data = GestureFlags.ReturnCommand;
                 // The native call blocks while the stylus is held; only a result equal to
                 // ContextMenuGesture opens the menu, any other result leaves the tap to the list.
-                if (ShellNativeMethods.SHRecognizeGesture(ss) == ContextMenuGesture)
+                if (ShellNativeMethods.SHRecognizeGesture(gestureInfo) == ContextMenuGesture)
                 {
                     this._contextMenu.Show(this.senseListView, p);
                     // The row is sent a mouse-up after the menu closes, since the menu consumed
@@ -576,14 +576,14 @@ public sealed class MainForm4 : MainForm3
         // list.
         if (SenseMessageBox.Show(LocalizedStrings.GetClearListQuestion(), LocalizedStrings.GetQuestionCaption(), SenseMessageBoxButtons.YesNo) == DialogResult.No)
             return;
-        this.removeItemsQuestion();
+        this.clearList();
     }
 
     private void menuItemAbgehakteLoeschen_Click(object sender, EventArgs e)
     {
         if (SenseMessageBox.Show(LocalizedStrings.GetRemoveCheckedItemsQuestion(), LocalizedStrings.GetQuestionCaption(), SenseMessageBoxButtons.YesNo) == DialogResult.No)
             return;
-        this.clearItemsQuestion();
+        this.removeCheckedItems();
     }
 
     [UIProcess]

@@ -15,9 +15,9 @@ sealed partial class ShoppingListForm
 	private System.Windows.Forms.ContextMenu mnuList;
 	private System.Windows.Forms.MenuItem mniDelete;
 	private System.Windows.Forms.MenuItem mniOk;
-	private System.Windows.Forms.MenuItem btnAdd;
+	private System.Windows.Forms.MenuItem mniAdd;
 	private SenseHeaderControl mshHeader;
-	private StedySoft.SenseSDK.SenseListControl slbShops;
+	private StedySoft.SenseSDK.SenseListControl slbProducts;
 
 	private void InitializeComponent()
 	{
@@ -25,13 +25,13 @@ sealed partial class ShoppingListForm
 		this.mnuList = new System.Windows.Forms.ContextMenu();
 		this.mniDelete = new System.Windows.Forms.MenuItem();
 		this.mniOk = new System.Windows.Forms.MenuItem();
-		this.btnAdd = new System.Windows.Forms.MenuItem();
+		this.mniAdd = new System.Windows.Forms.MenuItem();
 		this.SuspendLayout();
 		//
 		// mnuMain
 		//
 		this.mnuMain.MenuItems.Add(this.mniOk);
-		this.mnuMain.MenuItems.Add(this.btnAdd);
+		this.mnuMain.MenuItems.Add(this.mniAdd);
 		//
 		// mnuList
 		//
@@ -47,10 +47,10 @@ sealed partial class ShoppingListForm
 		this.mniOk.Text = "OK";
 		this.mniOk.Click += new System.EventHandler(this.mniOk_Click);
 		//
-		// btnAdd
+		// mniAdd
 		//
-		this.btnAdd.Text = "Add";
-		this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+		this.mniAdd.Text = "Add";
+		this.mniAdd.Click += new System.EventHandler(this.mniAdd_Click);
 		//
 		// ShoppingListForm
 		//
@@ -65,8 +65,8 @@ sealed partial class ShoppingListForm
 		this.Name = "ShoppingListForm";
 		this.Text = "My Stores";
 		this.Closed += new System.EventHandler(this.ShoppingListForm_Closed);
-		this.Load += new System.EventHandler(this.Shops_Load);
-		this.Closing += new System.ComponentModel.CancelEventHandler(this.Shops_Closing);
+		this.Load += new System.EventHandler(this.ShoppingListForm_Load);
+		this.Closing += new System.ComponentModel.CancelEventHandler(this.ShoppingListForm_Closing);
 		this.ResumeLayout(false);
 	}
 

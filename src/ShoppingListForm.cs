@@ -15,13 +15,13 @@ public partial class ShoppingListForm : MainForm3
 	private const uint GN_CONTEXTMENU = 1000;
 
 	/// <summary>
-	/// Passed to every ItemPair built in btnAdd_Click, so the rebuilt list shares it with the
+	/// Passed to every ItemPair built in mniAdd_Click, so the rebuilt list shares it with the
 	/// original entries.
 	/// </summary>
-	private readonly ValidatedItem _oPlugin;
-	private readonly IList<ItemPair> _lStores;
+	private readonly ValidatedItem _oShop;
+	private readonly IList<ItemPair> _lProducts;
 
-	public ShoppingListForm([NotNull] ValidatedItem oPlugin, [NotNull] IList<ItemPair> lStores)
+	public ShoppingListForm([NotNull] ValidatedItem oShop, [NotNull] IList<ItemPair> lProducts)
 	{
 		//
 		// Required for Windows Form Designer support.
@@ -30,7 +30,7 @@ public partial class ShoppingListForm : MainForm3
 
 		this.SuspendLayout();
 		this.mshHeader = new StedySoft.SenseSDK.SenseHeaderControl();
-		this.slbShops = new StedySoft.SenseSDK.SenseListControl();
+		this.slbProducts = new StedySoft.SenseSDK.SenseListControl();
 		//
 		// mshHeader
 		//
@@ -38,74 +38,72 @@ public partial class ShoppingListForm : MainForm3
 		this.mshHeader.Name = "mshHeader";
 		this.mshHeader.Text = "Shops";
 		//
-		// slbShops
+		// slbProducts
 		//
-		this.slbShops.Dock = System.Windows.Forms.DockStyle.Fill;
-		this.slbShops.Name = "slbShops";
-		this.slbShops.MinimumMovement = 15;
-		this.slbShops.ThreadSleep = 100;
-		this.slbShops.Velocity = 0.9F;
-		this.slbShops.Springback = 0.35F;
-		// The list's MouseDown is wired to the handler named slbShops_MouseUp, so gesture
-		// recognition starts as soon as the stylus goes down.
-		this.slbShops.MouseDown += new System.Windows.Forms.MouseEventHandler(this.slbShops_MouseUp);
+		this.slbProducts.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.slbProducts.Name = "slbProducts";
+		this.slbProducts.MinimumMovement = 15;
+		this.slbProducts.ThreadSleep = 100;
+		this.slbProducts.Velocity = 0.9F;
+		this.slbProducts.Springback = 0.35F;
+		this.slbProducts.MouseDown += new System.Windows.Forms.MouseEventHandler(this.slbProducts_MouseDown);
 		//
 		// ShoppingListForm
 		//
 		this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-		this.Controls.Add(this.slbShops);
+		this.Controls.Add(this.slbProducts);
 		this.Controls.Add(this.mshHeader);
 		this.ResumeLayout(false);
 
-		_oPlugin = oPlugin;
-		_lStores = lStores;
+		_oShop = oShop;
+		_lProducts = lProducts;
 	}
 
 	[UIProcess]
-	private void Shops_Load(object sender, System.EventArgs e)
+	private void ShoppingListForm_Load(object sender, System.EventArgs e)
 	{
 		// BeginUpdate/EndUpdate wrap the loop so the list redraws once instead of once per item.
-		slbShops.BeginUpdate();
+		slbProducts.BeginUpdate();
 		// Add items to list
-		for (int i = 0; i < _lStores.Count; i++)
+		for (int i = 0; i < _lProducts.Count; i++)
 		{
 			// All the items in a list must be of type SenseListControl.ISenseListItem
 			// Use SensePanelItem
-			SensePanelItem oItem = CreateStoreItem(_lStores[i]);
+			SensePanelItem oItem = CreateProductItem(_lProducts[i]);
 
-			this.slbShops.AddItem(oItem);
+			this.slbProducts.AddItem(oItem);
 		}
 
-		slbShops.EndUpdate();
+		slbProducts.EndUpdate();
 	}
 
 	[UIProcess]
 	private void ShoppingListForm_Closed(object pSender, EventArgs pE)
 	{
 		//Dispose the list
-		slbShops.Dispose();
+		slbProducts.Dispose();
 	}
 
-	private void slbShops_MouseUp(object sender, MouseEventArgs e)
+	private void slbProducts_MouseDown(object sender, MouseEventArgs e)
 	{
 		// Gestures Recognision
 		// A simple demomnstration of the list using the SHRecognizeGesture API
 
-		// Get the point in which the mouse up was raised in
+		// Get the point in which the mouse down was raised in
 		Point pPt = new Point(e.X, e.Y);
 
 		// Iterate through the items in the list
-		for (int i = slbShops.TopIndex; i < slbShops.Count; i++)
+		for (int i = slbProducts.TopIndex; i < slbProducts.Count; i++)
 		{
 			// Set oItem to be the current item
-			SensePanelItem oItem = (SensePanelItem)slbShops[i];
+			SensePanelItem oItem = (SensePanelItem)slbProducts[i];
 
 			// If this item lies beyond the client rectangle of the list box, break out of the loop
-			if (!slbShops.ClientRectangle.IntersectsWith(oItem.ClientRectangle)) break;
+			if (!slbProducts.ClientRectangle.IntersectsWith(oItem.ClientRectangle)) break;
 
 			// Check wether or not oItem contains pPt
-			// This is to make sure that the mouse up event took place on oItem
+			// This is to make sure that the mouse down event took place on oItem
 			if (oItem.ClientRectangle.Contains(pPt))
 			{
 				// Declare a SHRGINFO stucture
@@ -119,7 +117,7 @@ public partial class ShoppingListForm : MainForm3
 				sInfo.Size = (uint)System.Runtime.InteropServices.Marshal.SizeOf(sInfo);
 
 				// Set the hwndClient parameter as the handle of the control the gesture was made on.
-				sInfo.Handle = slbShops.Handle;
+				sInfo.Handle = slbProducts.Handle;
 
 				// Specify screen coordinates in the pt field
 				// to indicate where the gesture has occurred
@@ -135,7 +133,7 @@ public partial class ShoppingListForm : MainForm3
 				if (ShellNativeMethods.SHRecognizeGesture(sInfo) == GN_CONTEXTMENU)
 				{
 					// Raise the ContextMenu
-					mnuList.Show(slbShops, pPt);
+					mnuList.Show(slbProducts, pPt);
 
 					// Raise the mouse up event for oItem
 					oItem.OnMouseUp(pPt.X, pPt.Y);
@@ -148,7 +146,7 @@ public partial class ShoppingListForm : MainForm3
 	}
 
 	[UIProcess]
-	private void btnAdd_Click(object pSender, EventArgs pE)
+	private void mniAdd_Click(object pSender, EventArgs pE)
 	{
 		IList<ImportedItem> selectedItems;
 		using (ItemPickerForm frmItemPicker = new ItemPickerForm())
@@ -156,10 +154,10 @@ public partial class ShoppingListForm : MainForm3
 			// Setting Owner keeps the picker tied to this form while it is shown as a dialog.
 			frmItemPicker.Owner = this;
 
-			for (int i = 0; i < _lStores.Count; i++)
+			for (int i = 0; i < _lProducts.Count; i++)
 			{
 				// Preloads the picker with the current items so they start out selected.
-				frmItemPicker.GetSelectedItems().Add(_lStores[i].Product);
+				frmItemPicker.GetSelectedItems().Add(_lProducts[i].Product);
 			}
 
 			if (frmItemPicker.ShowDialog() == DialogResult.Cancel)
@@ -174,25 +172,25 @@ public partial class ShoppingListForm : MainForm3
 
 		// The list is rebuilt from the selection, so items the user cleared in the picker are
 		// dropped; an empty selection empties the list.
-		_lStores.Clear();
-		slbShops.BeginUpdate();
-		slbShops.Clear();
+		_lProducts.Clear();
+		slbProducts.BeginUpdate();
+		slbProducts.Clear();
 
 		for (int i = 0; i < selectedItems.Count; i++)
 		{
-			ItemPair oStore = new ItemPair(_oPlugin, selectedItems[i]);
-			_lStores.Add(oStore);
+			ItemPair oProduct = new ItemPair(_oShop, selectedItems[i]);
+			_lProducts.Add(oProduct);
 
-			SensePanelItem oItem = CreateStoreItem(oStore);
+			SensePanelItem oItem = CreateProductItem(oProduct);
 
-			slbShops.AddItem(oItem);
+			slbProducts.AddItem(oItem);
 		}
 
-		slbShops.EndUpdate();
+		slbProducts.EndUpdate();
 
 		// Sorting runs after EndUpdate and rewrites rows in place, which relies on the rows and
-		// _lStores having the same count.
-		SortStores();
+		// _lProducts having the same count.
+		SortProducts();
 	}
 
 	[UIProcess]
@@ -200,36 +198,36 @@ public partial class ShoppingListForm : MainForm3
 	{
 		// Uses the focused row; the tap-and-hold path calls OnMouseUp on the pressed item before
 		// this menu item can be chosen.
-		SensePanelItem oItem = (SensePanelItem)slbShops.FocusedItem;
-		ItemPair cStore = (ItemPair)oItem.Tag;
+		SensePanelItem oItem = (SensePanelItem)slbProducts.FocusedItem;
+		ItemPair cProduct = (ItemPair)oItem.Tag;
 
 		// The row's Tag holds its ItemPair, so the backing list and the screen lose the same
 		// entry.
-		_lStores.Remove(cStore);
-		slbShops.RemoveItem(oItem);
+		_lProducts.Remove(cProduct);
+		slbProducts.RemoveItem(oItem);
 	}
 
 	/// <summary>
 	/// Rows are not moved; each row's text and Tag are overwritten to match the name order.
 	/// Example: rows "Milk","Bread" become "Bread","Milk".
 	/// </summary>
-	private void SortStores()
+	private void SortProducts()
 	{
 		// Populate an array of items in the list
-		ItemPair[] cSortedArray = _lStores.OrderBy(f => f.Product.GetName()).ToArray();
+		ItemPair[] cSortedArray = _lProducts.OrderBy(f => f.Product.GetName()).ToArray();
 
 		// For i = 0 to cSortedArray.Length - 1
 		for (int i = 0; i < cSortedArray.Length; i++)
 		{
 			// Set cPrevItem to be the SensePanelItem at position i
-			SensePanelItem cPrevItem = (SensePanelItem)slbShops[i];
+			SensePanelItem cPrevItem = (SensePanelItem)slbProducts[i];
 
-			// Set cCurrentStore to be the item linked to cPrevItem
-			ItemPair cCurrentStore = (ItemPair)cPrevItem.Tag;
+			// Set cCurrentProduct to be the item linked to cPrevItem
+			ItemPair cCurrentProduct = (ItemPair)cPrevItem.Tag;
 
 			// As a good practice we should make comparisons to see if 
 			// there has indeed been a change in position
-			if (!cCurrentStore.Equals(cSortedArray[i]))
+			if (!cCurrentProduct.Equals(cSortedArray[i]))
 			{
 				// Set the text and tag if cPrevItem
 				cPrevItem.PrimaryText = cSortedArray[i].Product.GetName();
@@ -239,17 +237,17 @@ public partial class ShoppingListForm : MainForm3
 	}
 
 	[UIProcess]
-	private void Shops_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+	private void ShoppingListForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 	{
-		slbShops.Clear();
+		slbProducts.Clear();
 	}
 
-	private SensePanelItem CreateStoreItem(ItemPair pcStore)
+	private SensePanelItem CreateProductItem(ItemPair pcProduct)
 	{
 		// A new Guid gives every row a distinct name, even when two items share a display name.
 		SensePanelItem cItem = new SensePanelItem(System.Guid.NewGuid().ToString());
-		cItem.PrimaryText = pcStore.Product.GetName();
-		cItem.Tag = pcStore;
+		cItem.PrimaryText = pcProduct.Product.GetName();
+		cItem.Tag = pcProduct;
 		cItem.ButtonAnimation = true;
 		return cItem;
 	}

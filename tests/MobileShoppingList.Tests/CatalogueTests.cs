@@ -48,18 +48,18 @@ public class CatalogueTests
         Manage<MainForm>("menuItem_ManageProductGroups_Click", form =>
         {
             Enter<AddItemForm>("Gemüse", "txtItemName", "menuItem_Finish_Click");
-            Ui.Click(form, "AddShoppingList");
+            Ui.Click(form, "AddProductGroup");
             Assert.Equal(new[] { "Gemüse", "Obst" }, Ui.Rows(List(form, "list")));
 
             Ui.Focus(List(form, "list"), Ui.Row(List(form, "list"), "Obst"));
             Enter<AddItemForm>("Früchte", "txtItemName", "menuItem_Finish_Click");
-            Ui.Click(form, "EditShoppingList");
+            Ui.Click(form, "EditProductGroup");
             Assert.Equal(new[] { "Früchte", "Gemüse" }, Ui.Rows(List(form, "list")));
 
             fruit = (ShoppingItem)Ui.Row(List(form, "list"), "Früchte").Tag;
             Ui.Focus(List(form, "list"), Ui.Row(List(form, "list"), "Früchte"));
             Ui.Answer(DialogResult.Yes);
-            Ui.Click(form, "RemoveShoppingListClick");
+            Ui.Click(form, "RemoveProductGroupClick");
             Assert.Equal(new[] { "Gemüse" }, Ui.Rows(List(form, "list")));
         });
 
@@ -113,20 +113,20 @@ public class CatalogueTests
         Database.Fresh();
         Manage<MainForm2>("menuItem_ManageShops_Click", form =>
         {
-            Enter<AddItemForm2>("Markt", "txtName", "FormNameOnClick");
-            Ui.Click(form, "contextMenuItemAdd_Click");
-            Assert.Equal(new[] { "Markt" }, Ui.Rows(List(form, "productsList")));
+            Enter<AddItemForm2>("Markt", "txtName", "AcceptOnClick");
+            Ui.Click(form, "menuItemAdd_Click");
+            Assert.Equal(new[] { "Markt" }, Ui.Rows(List(form, "shopsList")));
 
-            Assert.True(Ui.PressAndHold(List(form, "productsList"), Ui.Row(List(form, "productsList"), "Markt"), Ui.Field<ContextMenu>(form, "contextMenu1")));
-            Enter<AddItemForm2>("Wochenmarkt", "txtName", "FormNameOnClick");
+            Assert.True(Ui.PressAndHold(List(form, "shopsList"), Ui.Row(List(form, "shopsList"), "Markt"), Ui.Field<ContextMenu>(form, "contextMenu1")));
+            Enter<AddItemForm2>("Wochenmarkt", "txtName", "AcceptOnClick");
             Ui.Click(form, "contextMenuItemEdit_Click");
             var shops = new ItemList();
             Assert.Equal("Wochenmarkt", shops[0].GetName());
             Assert.Same(shops.SyncRoot, shops.SyncRoot);
 
-            Ui.Focus(List(form, "productsList"), Ui.Row(List(form, "productsList"), "Wochenmarkt"));
+            Ui.Focus(List(form, "shopsList"), Ui.Row(List(form, "shopsList"), "Wochenmarkt"));
             Ui.Click(form, "contextMenuItemRemove_Click");
-            Assert.Empty(Ui.Rows(List(form, "productsList")));
+            Assert.Empty(Ui.Rows(List(form, "shopsList")));
         });
 
         Assert.Equal(0, new ItemList().Count);
@@ -151,7 +151,7 @@ public class CatalogueTests
         using (var form = new MainForm2())
         {
             form.Show();
-            Ui.Focus(List(form, "productsList"), Ui.Row(List(form, "productsList"), "Markt"));
+            Ui.Focus(List(form, "shopsList"), Ui.Row(List(form, "shopsList"), "Markt"));
             Ui.WhenShown<AddItemForm2>(editor =>
             {
                 Ui.WhenShown<ShoppingListForm>(products =>
@@ -163,17 +163,17 @@ public class CatalogueTests
                         Assert.Equal(ItemStatus.On, ((SensePanelCheckboxItem)Ui.Row(catalogue, "Apfel")).Status);
                         Ui.Tap(catalogue, Ui.Row(catalogue, "Birne"));
                         Ui.Tap(catalogue, Ui.Row(catalogue, "Kirsche"));
-                        Ui.Click(picker, "menuItem1_Click");
-                        Ui.Click(picker, "menuItem1_Click");
+                        Ui.Click(picker, "menuItemOk_Click");
+                        Ui.Click(picker, "menuItemOk_Click");
                     });
-                    Ui.Click(products, "btnAdd_Click");
-                    var chosen = List(products, "slbShops");
+                    Ui.Click(products, "mniAdd_Click");
+                    var chosen = List(products, "slbProducts");
                     Ui.Focus(chosen, Ui.Row(chosen, "Kirsche"));
                     Ui.Click(products, "mniDelete_Click");
                     Ui.Click(products, "mniOk_Click");
                 });
-                Ui.Click(editor, "FormNameOnView");
-                Ui.Call(editor, "FormNameOnClick");
+                Ui.Click(editor, "ProductsOnClick");
+                Ui.Call(editor, "Accept");
             });
             Ui.Click(form, "contextMenuItemEdit_Click");
         }

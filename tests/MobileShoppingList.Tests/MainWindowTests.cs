@@ -216,8 +216,8 @@ public class MainWindowTests
                 var list = Ui.Field<SenseListControl>(picker, "senseList");
                 Ui.Tap(list, Ui.Row(list, "Obst"));
                 Ui.Tap(list, Ui.Row(list, "Apfel"));
-                Ui.Click(picker, "menuItem1_Click");
-                Ui.Click(picker, "menuItem1_Click");
+                Ui.Click(picker, "menuItemOk_Click");
+                Ui.Click(picker, "menuItemOk_Click");
             });
             Ui.Click(form, "importButton_Click");
 
