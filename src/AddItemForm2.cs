@@ -186,7 +186,7 @@ public sealed class AddItemForm2 : MainForm3
         this.ClientSize = new Size(240, 268);
         this.Menu = this.menuMain;
         this.Name = "FormAdding";
-        this.Text = ResourceStrings2.GetResourceString13();
+        this.Text = ResourceStrings2.GetUIAddingTitle();
         this.Load += this.FormOnLoad;
         this.ResumeLayout(false);
     }
@@ -200,7 +200,7 @@ public sealed class AddItemForm2 : MainForm3
         // The resource format must take the count as argument {0}.
         this.btnProducts.Text = string.Format(
             CultureInfo.InvariantCulture,
-            ResourceStrings2.GetResourceString12(),
+            ResourceStrings2.GetUIAddingShoppingListName(),
             count);
     }
 

@@ -34,13 +34,13 @@ public sealed class AlternateImageButton : SenseButtonControl
         string resourceName = Resolution.ScreenIsVGA ? VgaResources.GetImportImageName() : ResourceStrings.GetImportImageName();
         _image = AlphaImage.CreateFromResource(resourceName);
 
-        PlatformAPI.ImageInfo plusImage = new PlatformAPI.ImageInfo();
+        PlatformAPI.ImageInfo imageInfo = new PlatformAPI.ImageInfo();
         // Width and height come from the image itself, so the button adapts when the resource
         // changes.
-        _image.Image.GetImageInfo(out plusImage);
+        _image.Image.GetImageInfo(out imageInfo);
 
-        _width = Convert.ToInt32(plusImage.Width);
-        _height = Convert.ToInt32(plusImage.Height);
+        _width = Convert.ToInt32(imageInfo.Width);
+        _height = Convert.ToInt32(imageInfo.Height);
     }
     #endregion
 

@@ -17,8 +17,8 @@ public sealed class ExpandablePanel : SensePanelBase
 
     Point iconOffset;
     Point titleOffset;
-    Image ellipsisImage;
-    Image expandImage;
+    Image collapsedImage;
+    Image expandedImage;
     System.Drawing.Imaging.ImageAttributes imageAttributes;
     string title;
     ExpansionState state;
@@ -35,19 +35,19 @@ public sealed class ExpandablePanel : SensePanelBase
         // 12) otherwise.
         iconOffset = new Point(Resolution.ScreenIsVGA ? 416 : 208, Resolution.ScreenIsVGA ? 24 : 12);
         titleOffset = new Point(Resolution.ScreenIsVGA ? 12 : 6, Resolution.ScreenIsVGA ? 24 : 12);
-        Assembly a = Assembly.GetExecutingAssembly();
+        Assembly assembly = Assembly.GetExecutingAssembly();
         // The VGA or normal resource set is picked once at construction, and the images never
         // change afterwards.
-        string strImagePath = Resolution.ScreenIsVGA ?
+        string strCollapsedImagePath = Resolution.ScreenIsVGA ?
             VgaResources.GetCollapsedImageName() :
             ResourceStrings.GetCollapsedImageName();
-        Stream stmPng = a.GetManifestResourceStream(strImagePath);
-        ellipsisImage = new Bitmap(stmPng);
-        string strCollapsedImagePath = Resolution.ScreenIsVGA ?
+        Stream stmCollapsedImage = assembly.GetManifestResourceStream(strCollapsedImagePath);
+        collapsedImage = new Bitmap(stmCollapsedImage);
+        string strExpandedImagePath = Resolution.ScreenIsVGA ?
             VgaResources.GetExpandedImageName() :
             ResourceStrings.GetExpandedImageName();
-        Stream strmCollapsedImage = a.GetManifestResourceStream(strCollapsedImagePath);
-        expandImage = new Bitmap(strmCollapsedImage);
+        Stream strmExpandedImage = assembly.GetManifestResourceStream(strExpandedImagePath);
+        expandedImage = new Bitmap(strmExpandedImage);
         imageAttributes = new System.Drawing.Imaging.ImageAttributes();
         // Pixels of exactly RGB(1,1,1) in the icons are treated as transparent when drawn, so only
         // that one color is keyed out.
@@ -144,13 +144,13 @@ public sealed class ExpandablePanel : SensePanelBase
             {
                 stringFormat.Dispose();
             }
-            if (ellipsisImage != null)
+            if (collapsedImage != null)
             {
-                ellipsisImage.Dispose();
+                collapsedImage.Dispose();
             }
-            if (expandImage != null)
+            if (expandedImage != null)
             {
-                expandImage.Dispose();
+                expandedImage.Dispose();
             }
             if (imageAttributes != null)
             {
@@ -175,17 +175,17 @@ public sealed class ExpandablePanel : SensePanelBase
         Rectangle rcfMinimizeExpand =
             new Rectangle(ClientRectangle.Left + iconOffset.X,
             ClientRectangle.Top + iconOffset.Y,
-            ellipsisImage.Width,
-            ellipsisImage.Height);
-        // Both icons are drawn with the ellipsis image's size as source and target, so the expand
+            collapsedImage.Width,
+            collapsedImage.Height);
+        // Both icons are drawn with the collapsed image's size as source and target, so the expanded
         // image is shown at that size and should match it.
         graphics.DrawImage(
-            GetState() == ExpansionState.Expanded ? expandImage : ellipsisImage,
+            GetState() == ExpansionState.Expanded ? expandedImage : collapsedImage,
             rcfMinimizeExpand,
             0,
             0,
-            ellipsisImage.Width,
-            ellipsisImage.Height,
+            collapsedImage.Width,
+            collapsedImage.Height,
             GraphicsUnit.Pixel,
             imageAttributes);
         graphics.DrawString(

@@ -12,7 +12,7 @@ public sealed class ImageButton : SenseButtonControl
     /// <summary>
     /// The button image
     /// </summary>
-    private AlphaImage _okImage;
+    private AlphaImage _image;
     /// <summary>
     /// The width of the button
     /// </summary>
@@ -32,12 +32,12 @@ public sealed class ImageButton : SenseButtonControl
         // VGA screens load their own resource set, so the image keeps its size relative to the
         // screen.
         string resourceName = Resolution.ScreenIsVGA ? VgaResources.GetAddImageName() : ResourceStrings.GetAddImageName();
-        _okImage = AlphaImage.CreateFromResource(resourceName);
+        _image = AlphaImage.CreateFromResource(resourceName);
 
         PlatformAPI.ImageInfo imageInfo = new PlatformAPI.ImageInfo();
         // The natural pixel size is read once here and reused for every paint instead of being
         // queried again.
-        _okImage.Image.GetImageInfo(out imageInfo);
+        _image.Image.GetImageInfo(out imageInfo);
 
         _width = Convert.ToInt32(imageInfo.Width);
         _height = Convert.ToInt32(imageInfo.Height);
@@ -60,8 +60,8 @@ public sealed class ImageButton : SenseButtonControl
         // both sides.
         int top = (ClientRectangle.Height - _height) / 2;
 
-        System.Drawing.Rectangle rectangle = new System.Drawing.Rectangle(left, top, _width, _height); ;
-        _okImage.Draw(e.Graphics, rectangle);
+        System.Drawing.Rectangle rectangle = new System.Drawing.Rectangle(left, top, _width, _height);
+        _image.Draw(e.Graphics, rectangle);
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ public sealed class ImageButton : SenseButtonControl
     {
         base.Dispose(disposing);
         // The image is disposed on every call, including finalizer calls where disposing is false.
-        _okImage.Dispose();
+        _image.Dispose();
     }
     #endregion
 }

@@ -17,7 +17,7 @@ public sealed class ItemCollection
     /// Holds the list loaded from the repository at construction; Add appends to it after saving,
     /// and nothing else reloads it.
     /// </summary>
-    List<ShoppingItem> requiredItems;
+    List<ShoppingItem> productGroups;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="T:ItemCollection"/> class.
@@ -29,7 +29,7 @@ public sealed class ItemCollection
         IEnumerable<ShoppingItem> items = ShoppingListRepository.GetCategories();
         // The repository result is copied into a new list, so later changes here do not alter the
         // enumerable that was returned.
-        requiredItems = new List<ShoppingItem>(items);
+        productGroups = new List<ShoppingItem>(items);
     }
 
     #region Item access
@@ -40,7 +40,7 @@ public sealed class ItemCollection
     /// <returns>The item at the specified index.</returns>
     public ShoppingItem GetItem(int index)
     {
-        return requiredItems[index];
+        return productGroups[index];
     }
 
     /// <summary>
@@ -52,7 +52,7 @@ public sealed class ItemCollection
     {
         // Replaces the list entry only; nothing is written to the repository, so UpdateItem has
         // to be called for the change to persist.
-        requiredItems[index] = item;
+        productGroups[index] = item;
     }
 
     /// <summary>
@@ -76,11 +76,11 @@ public sealed class ItemCollection
     {
         // Locks the inner list's sync root, which is not the object SyncRoot returns, so callers
         // that lock SyncRoot are not excluded by this lock.
-        lock (((ICollection)requiredItems).SyncRoot)
+        lock (((ICollection)productGroups).SyncRoot)
         {
             // ToArray takes a snapshot first, so the array copy sees a fixed length even if the
             // list grows afterwards.
-            requiredItems.ToArray().CopyTo(array, index);
+            productGroups.ToArray().CopyTo(array, index);
         }
     }
 
@@ -124,7 +124,7 @@ public sealed class ItemCollection
         {
             // The lock covers only creating the enumerator; iterating later is not locked, and an
             // Add during iteration makes the list enumerator throw.
-            return requiredItems.GetEnumerator();
+            return productGroups.GetEnumerator();
         }
     }
 
@@ -140,7 +140,7 @@ public sealed class ItemCollection
         // Saves to the repository before adding to the list, so if the save throws, the list is
         // left unchanged.
         ShoppingListRepository.SaveCategory(item);
-        requiredItems.Add(item);
+        productGroups.Add(item);
     }
 
     /// <summary>
@@ -163,9 +163,9 @@ public sealed class ItemCollection
     /// <param name="arrayIndex">The zero-based index in <paramref name="array"/> at which copying begins.</param>
     public void CopyTo(ShoppingItem[] array, int arrayIndex)
     {
-        lock (((ICollection)requiredItems).SyncRoot)
+        lock (((ICollection)productGroups).SyncRoot)
         {
-            requiredItems.CopyTo(array, arrayIndex);
+            productGroups.CopyTo(array, arrayIndex);
         }
     }
 
@@ -178,7 +178,7 @@ public sealed class ItemCollection
     /// </returns>
     public int Count
     {
-        get { return requiredItems.Count; }
+        get { return productGroups.Count; }
     }
 
     /// <summary>
@@ -199,7 +199,7 @@ public sealed class ItemCollection
     /// <returns><c>true</c> if the item is in the collection; otherwise, <c>false</c>.</returns>
     public bool Contains(ShoppingItem item)
     {
-        return requiredItems.Contains(item);
+        return productGroups.Contains(item);
     }
 
     /// <summary>
@@ -210,7 +210,7 @@ public sealed class ItemCollection
     public bool Remove(ShoppingItem item)
     {
         ShoppingListRepository.DeleteCategory(item.GetId());
-        return requiredItems.Remove(item);
+        return productGroups.Remove(item);
     }
 
     /// <summary>
@@ -222,7 +222,7 @@ public sealed class ItemCollection
     IEnumerator<ShoppingItem> IEnumerable<ShoppingItem>.GetEnumerator()
     {
         // The generic enumerator takes no lock, unlike the non-generic one.
-        return requiredItems.GetEnumerator();
+        return productGroups.GetEnumerator();
     }
     #endregion
 }

@@ -56,7 +56,7 @@ public sealed partial class ItemList : ICollection<ValidatedItem>, ICollection
 
     public IEnumerator GetEnumerator()
     {
-        return (IEnumerator) items.GetEnumerator();
+        return items.GetEnumerator();
     }
 
     public void Add(ValidatedItem item)

@@ -155,7 +155,7 @@ public sealed class MainForm : MainForm3
     [UIProcess]
     private void EditProductGroup(object sender, EventArgs e)
     {
-        var panel = (SensePanelMoreItem)(list.FocusedItem);
+        var panel = (SensePanelMoreItem)list.FocusedItem;
         var productGroup = (ShoppingItem)panel.Tag;
 
         using (var dialog = new AddItemForm(productGroup))
@@ -335,9 +335,9 @@ public sealed class MainForm : MainForm3
             var layout = new NativeLayout();
             layout.Size = (uint)System.Runtime.InteropServices.Marshal.SizeOf(layout);
             layout.Handle = list.Handle;
-            layout.Id = point.X;
-            layout.Flags = point.Y;
-            layout.Data = GestureFlags.ReturnCommand;
+            layout.X = point.X;
+            layout.Y = point.Y;
+            layout.Flags = GestureFlags.ReturnCommand;
 
             // A result of 1000 means the press was held long enough to count as a tap-and-hold
             // gesture; any other result leaves the press to the list as an ordinary tap or scroll.
@@ -378,9 +378,9 @@ public sealed class MainForm : MainForm3
             var layout = new NativeLayout();
             layout.Size = (uint)System.Runtime.InteropServices.Marshal.SizeOf(layout);
             layout.Handle = list.Handle;
-            layout.Id = point.X;
-            layout.Flags = point.Y;
-            layout.Data = GestureFlags.ReturnCommand;
+            layout.X = point.X;
+            layout.Y = point.Y;
+            layout.Flags = GestureFlags.ReturnCommand;
 
             if (ShellNativeMethods.SHRecognizeGesture(layout) == 1000)
             {

@@ -149,9 +149,9 @@ public sealed class MainForm2 : MainForm3
                 NativeLayout gestureInfo = new NativeLayout();
                 gestureInfo.Size = (uint)Marshal.SizeOf(gestureInfo);
                 gestureInfo.Handle = shopsList.Handle;
-                gestureInfo.Id = point.X;
-                gestureInfo.Flags = point.Y;
-                gestureInfo.Data = GestureFlags.ReturnCommand;
+                gestureInfo.X = point.X;
+                gestureInfo.Y = point.Y;
+                gestureInfo.Flags = GestureFlags.ReturnCommand;
 
                 // A result of GN_CONTEXTMENU means the touch became a tap-and-hold rather than a
                 // tap or drag, so only then is the menu shown.

@@ -511,14 +511,14 @@ public sealed class MainForm4 : MainForm3
                 return;
             if (item.ClientRectangle.Contains(p))
             {
-                // The gesture structure carries the tap point in Id and Flags and its own byte
+                // The gesture structure carries the tap point in X and Y and its own byte
                 // size in Size, which the native call needs to read the structure correctly.
                 var gestureInfo = new NativeLayout();
                 gestureInfo.Size = (uint)Marshal.SizeOf(gestureInfo);
                 gestureInfo.Handle = this.senseListView.Handle;
-                gestureInfo.Id = p.X;
-                gestureInfo.Flags = p.Y;
-                gestureInfo.Data = GestureFlags.ReturnCommand;
+                gestureInfo.X = p.X;
+                gestureInfo.Y = p.Y;
+                gestureInfo.Flags = GestureFlags.ReturnCommand;
                 // The native call blocks while the stylus is held; only a result equal to
                 // ContextMenuGesture opens the menu, any other result leaves the tap to the list.
                 if (ShellNativeMethods.SHRecognizeGesture(gestureInfo) == ContextMenuGesture)

@@ -6,7 +6,7 @@ public sealed class MetadataCache
 	/// <summary>
 	/// Static, so one value is shared across the whole application domain.
 	/// </summary>
-	private static string cachedValue;
+	private static string connectionString;
 
 	private MetadataCache()
 	{
@@ -17,11 +17,11 @@ public sealed class MetadataCache
 	/// </summary>
 	public static string GetConnectionString()
 	{
-		if (cachedValue == null)
+		if (connectionString == null)
 		{
-			cachedValue = "Data Source=" + System.IO.Path.Combine(
+			connectionString = "Data Source=" + System.IO.Path.Combine(
 				System.IO.Path.GetDirectoryName(typeof(MetadataCache).Assembly.Location), "MobileShoppingList.sdf");
 		}
-		return cachedValue;
+		return connectionString;
 	}
 }

@@ -9,7 +9,7 @@ internal sealed class NativeLayout
 {
     public uint Size;
     public IntPtr Handle = IntPtr.Zero;
-    public int Id;
-    public int Flags;
-    public GestureFlags Data;
+    public int X;
+    public int Y;
+    public GestureFlags Flags;
 }

@@ -14,26 +14,26 @@ internal sealed class Pair<T0, T1>
 	/// <summary>
 	/// T0
 	/// </summary>
-	private readonly T0 _0;
+	private readonly T0 _first;
 	/// <summary>
 	/// T1
 	/// </summary>
-	private readonly T1 _1;
+	private readonly T1 _second;
 	#endregion
 
 	#region Constructor
 	/// <summary>
 	/// Initializes a new instance of the <see cref="Pair&lt;T0, T1&gt;"/> class.
 	/// </summary>
-	/// <param name="name">The _0.</param>
-	/// <param name="value">The _1.</param>
+	/// <param name="first">The first value.</param>
+	/// <param name="second">The second value.</param>
 	[DebuggerHidden]
-	public Pair(T0 name, T1 value)
+	public Pair(T0 first, T1 second)
 	{
 		// Both values are fixed at construction, and because the fields are readonly the hash code
 		// stays stable while the pair sits in a dictionary.
-		_0 = name;
-		_1 = value;
+		_first = first;
+		_second = second;
 	}
 	#endregion
 
@@ -44,7 +44,7 @@ internal sealed class Pair<T0, T1>
 	/// <returns>T0</returns>
 	public T0 GetFirst()
 	{
-		return _0;
+		return _first;
 	}
 
 	/// <summary>
@@ -53,7 +53,7 @@ internal sealed class Pair<T0, T1>
 	/// <returns>T1 </returns>
 	public T1 GetSecond()
 	{
-		return _1;
+		return _second;
 	}
 	#endregion
 
@@ -70,9 +70,9 @@ internal sealed class Pair<T0, T1>
 		StringBuilder builder = new StringBuilder();
 		builder.Append(StringDecryptor.DecodeString(-538660569));
 		// Null members append nothing, so a pair with null values still formats without throwing.
-		builder.Append(_0);
+		builder.Append(_first);
 		builder.Append(StringDecryptor.DecodeString(-538660590));
-		builder.Append(_1);
+		builder.Append(_second);
 		builder.Append(StringDecryptor.DecodeString(-538660486));
 		return builder.ToString();
 	}
@@ -91,7 +91,7 @@ internal sealed class Pair<T0, T1>
 		// null gives false.
 		Pair<T0, T1> t = obj as Pair<T0, T1>;
 		return ((t != null)
-			&& (EqualityComparer<T0>.Default.Equals(_0, t._0) && EqualityComparer<T1>.Default.Equals(_1, t._1)));
+			&& (EqualityComparer<T0>.Default.Equals(_first, t._first) && EqualityComparer<T1>.Default.Equals(_second, t._second)));
 	}
 
 	/// <summary>
@@ -108,8 +108,8 @@ internal sealed class Pair<T0, T1>
 		int result = 1626155789;
 		// Overflow wraps silently because the code runs unchecked by default, and a null member
 		// contributes zero.
-		result = (result * -1521134295) + (EqualityComparer<T0>.Default.GetHashCode(_0));
-		result = (result * -1521134295) + ((EqualityComparer<T1>.Default.GetHashCode(_1)));
+		result = (result * -1521134295) + (EqualityComparer<T0>.Default.GetHashCode(_first));
+		result = (result * -1521134295) + ((EqualityComparer<T1>.Default.GetHashCode(_second)));
 		return result;
 	}
 	#endregion

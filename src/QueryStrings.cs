@@ -16,7 +16,7 @@ internal sealed class QueryStrings
 
     internal static ResourceManager GetResourceManager()
     {
-        if ((resourceMan == null))
+        if (resourceMan == null)
         {
             resourceMan = new ResourceManager("Mobile.ShoppingList.Resources.QueryStrings", typeof(QueryStrings).Assembly);
         }

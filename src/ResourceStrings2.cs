@@ -3,8 +3,7 @@ using System.Resources;
 using System.Globalization;
 
 /// <summary>
-/// Each GetResourceStringNN returns the string for a fixed key; the number alone does not say
-/// which, so check the key before reuse.
+/// Each getter returns the string stored under the key its name gives.
 /// </summary>
 [DebuggerNonUserCode()]
 internal sealed class ResourceStrings2
@@ -29,7 +28,7 @@ internal sealed class ResourceStrings2
     {
         // Check and assignment are not locked; two threads arriving together may each build a
         // manager, and the last one is kept, which is harmless.
-        if ((resourceMan == null))
+        if (resourceMan == null)
         {
             // The base name must match the embedded resource's namespace and file name, or every
             // lookup fails.
@@ -52,149 +51,149 @@ internal sealed class ResourceStrings2
         resourceCulture = culture;
     }
     
-    internal static string GetResourceString01()
+    internal static string GetDebugLogExceptionMessage()
     {
         // GetString returns null for a key that is missing, and AppendFormat with a null format
         // throws.
         return GetResourceManager().GetString("DebugLogAttribute_ExceptionMessage", resourceCulture);
     }
     
-    internal static string GetResourceString02()
+    internal static string GetDebugLogExceptionType()
     {
         return GetResourceManager().GetString("DebugLogAttribute_ExceptionType", resourceCulture);
     }
     
-    internal static string GetResourceString03()
+    internal static string GetDebugLogOnEntry()
     {
         return GetResourceManager().GetString("DebugLogAttribute_OnEntry", resourceCulture);
     }
     
-    internal static string GetResourceString04()
+    internal static string GetDebugLogOnException()
     {
         return GetResourceManager().GetString("DebugLogAttribute_OnException", resourceCulture);
     }
     
-    internal static string GetResourceString05()
+    internal static string GetDebugLogOnExit()
     {
         return GetResourceManager().GetString("DebugLogAttribute_OnExit", resourceCulture);
     }
     
-    internal static string GetResourceString06()
+    internal static string GetDebugLogOnSuccess()
     {
         return GetResourceManager().GetString("DebugLogAttribute_OnSuccess", resourceCulture);
     }
     
-    internal static string GetResourceString07()
+    internal static string GetDebugLogParameter()
     {
         return GetResourceManager().GetString("DebugLogAttribute_Parameter", resourceCulture);
     }
     
-    internal static string GetResourceString08()
+    internal static string GetDebugLogResult()
     {
         return GetResourceManager().GetString("DebugLogAttribute_Result", resourceCulture);
     }
     
-    internal static string GetResourceString09()
+    internal static string GetDebugLogStackTrace()
     {
         return GetResourceManager().GetString("DebugLogAttribute_StackTrace", resourceCulture);
     }
     
-    internal static string GetResourceString10()
+    internal static string GetUIExceptionCatastrophicError()
     {
         return GetResourceManager().GetString("UIException_CatastrophicError", resourceCulture);
     }
 
-    internal static string GetResourceString11()
+    internal static string GetUIAddingShoppingListDuplicated()
     {
         return GetResourceManager().GetString("UIAdding_ShoppingListDuplicated", resourceCulture);
     }
 
-    internal static string GetResourceString12()
+    internal static string GetUIAddingShoppingListName()
     {
         return GetResourceManager().GetString("UIAdding_ShoppingListName", resourceCulture);
     }
 
-    internal static string GetResourceString13()
+    internal static string GetUIAddingTitle()
     {
         return GetResourceManager().GetString("UIAdding_Title", resourceCulture);
     }
 
-    internal static string GetResourceString14()
+    internal static string GetUIProductsAdd()
     {
         return GetResourceManager().GetString("UIProducts_Add", resourceCulture);
     }
 
-    internal static string GetResourceString15()
+    internal static string GetUIProductsMon()
     {
         return GetResourceManager().GetString("UIProducts_Mon", resourceCulture);
     }
 
-    internal static string GetResourceString16()
+    internal static string GetUIProductsMonAcutal()
     {
         return GetResourceManager().GetString("UIProducts_MonAcutal", resourceCulture);
     }
 
-    internal static string GetResourceString17()
+    internal static string GetUIProductsMonTo()
     {
         return GetResourceManager().GetString("UIProducts_MonTo", resourceCulture);
     }
 
-    internal static string GetResourceString18()
+    internal static string GetUIProductsPriceInTheList()
     {
         return GetResourceManager().GetString("UIProducts_PriceInTheList", resourceCulture);
     }
 
-    internal static string GetResourceString19()
+    internal static string GetUIProductsRemove()
     {
         return GetResourceManager().GetString("UIProducts_Remove", resourceCulture);
     }
 
-    internal static string GetResourceString20()
+    internal static string GetUIProductsShoppingListEmpty()
     {
         return GetResourceManager().GetString("UIProducts_ShoppingListEmpty", resourceCulture);
     }
 
-    internal static string GetResourceString21()
+    internal static string GetUIProductsStatisticsMsgTxt()
     {
         return GetResourceManager().GetString("UIProducts_StatisticsMsgTxt", resourceCulture);
     }
 
-    internal static string GetResourceString22()
+    internal static string GetUIProductsStatisticsTitle()
     {
         return GetResourceManager().GetString("UIProducts_StatisticsTitle", resourceCulture);
     }
 
-    internal static string GetResourceString23()
+    internal static string GetUIProductsTitle()
     {
         return GetResourceManager().GetString("UIProducts_Title", resourceCulture);
     }
 
-    internal static string GetResourceString24()
+    internal static string GetUIShoppingAdd()
     {
         return GetResourceManager().GetString("UIShopping_Add", resourceCulture);
     }
 
-    internal static string GetResourceString25()
+    internal static string GetUIShoppingMsgDelShopping()
     {
         return GetResourceManager().GetString("UIShopping_MsgDelShopping", resourceCulture);
     }
 
-    internal static string GetResourceString26()
+    internal static string GetUIShoppingRemove()
     {
         return GetResourceManager().GetString("UIShopping_Remove", resourceCulture);
     }
 
-    internal static string GetResourceString27()
+    internal static string GetUIShoppingShoppingListEmpty()
     {
         return GetResourceManager().GetString("UIShopping_ShoppingListEmpty", resourceCulture);
     }
 
-    internal static string GetResourceString28()
+    internal static string GetUIShoppingTitle()
     {
         return GetResourceManager().GetString("UIShopping_Title", resourceCulture);
     }
 
-    internal static string GetResourceString29()
+    internal static string GetUIShoppingView()
     {
         return GetResourceManager().GetString("UIShopping_View", resourceCulture);
     }

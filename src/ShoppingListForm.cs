@@ -121,13 +121,13 @@ public partial class ShoppingListForm : MainForm3
 
 				// Specify screen coordinates in the pt field
 				// to indicate where the gesture has occurred
-				sInfo.Id = pPt.X;
-				// Id and Flags carry the X and Y of the press, in the coordinates of the
+				sInfo.X = pPt.X;
+				// X and Y are the point of the press, in the coordinates of the
 				// MouseEventArgs.
-				sInfo.Flags = pPt.Y;
+				sInfo.Y = pPt.Y;
 
 				// Specify that the gesture is the for right click hold
-				sInfo.Data = GestureFlags.ReturnCommand;
+				sInfo.Flags = GestureFlags.ReturnCommand;
 
 				// Check if the gesture is a tap-and-hold context menu request
 				if (ShellNativeMethods.SHRecognizeGesture(sInfo) == GN_CONTEXTMENU)

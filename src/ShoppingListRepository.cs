@@ -54,9 +54,9 @@ public sealed class ShoppingListRepository
 						// DBNull.
 						if (!Convert.IsDBNull(reader[StringDecryptor.DecodeString(-538657944)]))
 							shoppingListEntry.SetProductId(
-								new Nullable<Int32>(Convert.ToInt32(
+								Convert.ToInt32(
 									reader[StringDecryptor.DecodeString(-538657944)],
-									CultureInfo.InvariantCulture)));
+									CultureInfo.InvariantCulture));
 						// Purchased is read without a DBNull check, so a NULL in that column makes
 						// Convert.ToBoolean throw while the whole read is in progress.
 						shoppingListEntry.SetPurchased(
@@ -106,9 +106,9 @@ public sealed class ShoppingListRepository
 								CultureInfo.InvariantCulture));
 						if (!Convert.IsDBNull(reader[StringDecryptor.DecodeString(-538657944)]))
 							shoppingListEntry.SetProductId(
-								new Nullable<Int32>(Convert.ToInt32(
+								Convert.ToInt32(
 									reader[StringDecryptor.DecodeString(-538657944)],
-									CultureInfo.InvariantCulture)));
+									CultureInfo.InvariantCulture));
 						shoppingListEntry.SetPurchased(
 							Convert.ToBoolean(
 								reader[StringDecryptor.DecodeString(-538657960)],
@@ -154,9 +154,9 @@ public sealed class ShoppingListRepository
 								CultureInfo.InvariantCulture));
 						if (!Convert.IsDBNull(reader[StringDecryptor.DecodeString(-538657944)]))
 							shoppingListEntry.SetProductId(
-								new Nullable<Int32>(Convert.ToInt32(
+								Convert.ToInt32(
 									reader[StringDecryptor.DecodeString(-538657944)],
-									CultureInfo.InvariantCulture)));
+									CultureInfo.InvariantCulture));
 						shoppingListEntry.SetPurchased(
 							Convert.ToBoolean(
 								reader[StringDecryptor.DecodeString(-538657960)],

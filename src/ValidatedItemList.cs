@@ -7,11 +7,11 @@ using Mobile.ShoppingList.Aspects.Validation;
 public sealed class ValidatedItemList : ICollection<ImportedItem>, ICollection
 {
     List<ImportedItem> _items;
-    public ValidatedItemList(ShoppingItem shopping)
+    public ValidatedItemList(ShoppingItem productGroup)
     {
         // Items are copied from storage once, here. Later changes in storage are not reflected in
         // this list.
-        this._items = new List<ImportedItem>(ShoppingListRepository.GetProductsByCategory(shopping));
+        this._items = new List<ImportedItem>(ShoppingListRepository.GetProductsByCategory(productGroup));
     }
 
     public ImportedItem GetItem(int index)
@@ -57,7 +57,7 @@ public sealed class ValidatedItemList : ICollection<ImportedItem>, ICollection
 
     public IEnumerator GetEnumerator()
     {
-        return (IEnumerator)this._items.GetEnumerator();
+        return this._items.GetEnumerator();
     }
 
     public void Clear()

@@ -8,7 +8,7 @@ using StedySoft.SenseSDK;
 using Xunit;
 
 /// <summary>
-/// The jobs of the main window, run through its own handlers.
+/// The tasks of the main window, run through its own handlers.
 /// </summary>
 public class MainWindowTests
 {

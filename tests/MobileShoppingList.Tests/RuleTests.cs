@@ -12,7 +12,7 @@ using NLog.Targets;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: validation, display options, grouping, and the aspects.
+/// The rules the tasks rest on: validation, display options, grouping, and the aspects.
 /// </summary>
 public class RuleTests
 {

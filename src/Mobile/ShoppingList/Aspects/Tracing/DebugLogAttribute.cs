@@ -42,7 +42,7 @@ namespace Mobile.ShoppingList.Aspects.Tracing
             var message = new StringBuilder();
             // Header line naming the method; the resource format must take the name as argument
             // {0}.
-            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString03(), this.method);
+            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogOnEntry(), this.method);
             message.AppendLine();
             var parameters = args.Method.GetParameters();
             // Arguments are indexed by parameter position, so both arrays must have the same
@@ -51,7 +51,7 @@ namespace Mobile.ShoppingList.Aspects.Tracing
             {
                 // A null argument is logged as "(null)" instead of calling ToString on it.
                 var parameterData = args.Arguments[pos] != null ? args.Arguments[pos].ToString() : "(null)";
-                message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString07(), parameters[pos].Name, parameterData);
+                message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogParameter(), parameters[pos].Name, parameterData);
                 message.AppendLine();
             }
             Program.Logger.Debug(message.ToString());
@@ -60,11 +60,11 @@ namespace Mobile.ShoppingList.Aspects.Tracing
         public override void OnSuccess(MethodExecutionArgs args)
         {
             var message = new StringBuilder();
-            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString06(), this.method);
+            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogOnSuccess(), this.method);
             message.AppendLine();
             // A void method or a null result is logged as "(null)".
             var result = args.ReturnValue != null ? args.ReturnValue.ToString() : "(null)";
-            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString08(), result);
+            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogResult(), result);
             message.AppendLine();
             Program.Logger.Debug(message.ToString());
         }
@@ -75,14 +75,14 @@ namespace Mobile.ShoppingList.Aspects.Tracing
         public override void OnException(MethodExecutionArgs args)
         {
             var message = new StringBuilder();
-            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString04(), this.method);
+            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogOnException(), this.method);
             message.AppendLine();
             var exception = args.Exception;
-            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString02(), exception.GetType().Name);
+            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogExceptionType(), exception.GetType().Name);
             message.AppendLine();
-            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString01(), exception.Message);
+            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogExceptionMessage(), exception.Message);
             message.AppendLine();
-            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString09(), exception.StackTrace);
+            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogStackTrace(), exception.StackTrace);
             message.AppendLine();
             Program.Logger.Debug(message.ToString());
         }

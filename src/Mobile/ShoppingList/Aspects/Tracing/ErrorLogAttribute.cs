@@ -41,14 +41,14 @@ namespace Mobile.ShoppingList.Aspects.Tracing
         public override void OnException(MethodExecutionArgs args)
         {
             var message = new StringBuilder();
-            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString04(), this.method);
+            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogOnException(), this.method);
             message.AppendLine();
             var exception = args.Exception;
-            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString02(), exception.GetType().Name);
+            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogExceptionType(), exception.GetType().Name);
             message.AppendLine();
-            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString01(), exception.Message);
+            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogExceptionMessage(), exception.Message);
             message.AppendLine();
-            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString09(), exception.StackTrace);
+            message.AppendFormat(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogStackTrace(), exception.StackTrace);
             message.AppendLine();
             Program.Logger.Error(message.ToString());
         }

@@ -32,7 +32,7 @@ namespace Mobile.ShoppingList.Aspects.Tracing
 
         public override void OnEntry(MethodExecutionArgs args)
         {
-            Program.Logger.Trace(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString03(), this.method);
+            Program.Logger.Trace(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogOnEntry(), this.method);
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace Mobile.ShoppingList.Aspects.Tracing
         /// </summary>
         public override void OnExit(MethodExecutionArgs args)
         {
-            Program.Logger.Trace(CultureInfo.InvariantCulture, ResourceStrings2.GetResourceString05(), this.method);
+            Program.Logger.Trace(CultureInfo.InvariantCulture, ResourceStrings2.GetDebugLogOnExit(), this.method);
         }
     }
 }

@@ -14,8 +14,8 @@ namespace Mobile.ShoppingList.Aspects.UI
         /// <summary>
         /// Iniatialize the Cursor
         /// </summary>
-        /// <param name="as">Method Context</param>
-        public override void OnEntry(MethodExecutionArgs @as)
+        /// <param name="args">Method Context</param>
+        public override void OnEntry(MethodExecutionArgs args)
         {
              // Setting Cursor.Current shows the wait cursor at once, before any work starts, so it
              // does not depend on a repaint of the form.
@@ -25,8 +25,8 @@ namespace Mobile.ShoppingList.Aspects.UI
         /// <summary>
         /// Reset the cursor
         /// </summary>
-        /// <param name="as">Method Context</param>
-        public override void OnExit(MethodExecutionArgs @as)
+        /// <param name="args">Method Context</param>
+        public override void OnExit(MethodExecutionArgs args)
         {
             // OnExit also runs when the method throws, so the cursor is reset on both success and
             // failure.

@@ -59,26 +59,26 @@ namespace Mobile.ShoppingList.Aspects.Validation
         /// <summary>
         /// Iterating and processing the Parameters with Custom attribute <see cref="ValidationAttribute"/>
         /// </summary>
-        /// <param name="as">Method context</param>
-        public override void OnEntry(MethodExecutionArgs @as)
+        /// <param name="args">Method context</param>
+        public override void OnEntry(MethodExecutionArgs args)
         {
             // A refused value skips the setter, so the property keeps its value.
             if (this.Mode == ValidationMode.NotEqual && this.target == ValidationTarget.Set
-                && @as.Method != null && @as.Method.Name.StartsWith("set_", StringComparison.Ordinal)
-                && Equals(@as.Arguments[0], this.NotEqualTo))
+                && args.Method != null && args.Method.Name.StartsWith("set_", StringComparison.Ordinal)
+                && Equals(args.Arguments[0], this.NotEqualTo))
             {
                 if (this.MessageTarget == ValidationMessageTarget.Log)
                 {
-                    Program.Logger.Warn(this.Message.Replace("{PropertyName}", @as.Method.Name.Substring(4)));
+                    Program.Logger.Warn(this.Message.Replace("{PropertyName}", args.Method.Name.Substring(4)));
                 }
-                @as.FlowBehavior = FlowBehavior.Return;
+                args.FlowBehavior = FlowBehavior.Return;
                 return;
             }
 
             // When no method info is available, no validation runs at all.
-            if (@as.Method != null)
+            if (args.Method != null)
             {
-                var parameters = @as.Method.GetParameters();
+                var parameters = args.Method.GetParameters();
 
                 // Arguments are matched to parameters by position, so index i must refer to the
                 // same parameter in both arrays.
@@ -95,7 +95,7 @@ namespace Mobile.ShoppingList.Aspects.Validation
                         .Cast<ValidationAttribute>()
                         .OrderBy(p => p.Order)
                         .ToList()
-                        .ForEach(p => p.Validate(parameters[i].Name, @as.Arguments[i]));
+                        .ForEach(p => p.Validate(parameters[i].Name, args.Arguments[i]));
                 }
             }
         }

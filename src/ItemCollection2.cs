@@ -18,12 +18,12 @@ public sealed partial class ItemCollection2 : ICollection<ItemPair>, ICollection
     /// <summary>
     /// Initializes a new instance of the <see cref="ItemCollection2"/> class. 
     /// </summary>
-    /// <param name="item">Item whose store product entries are loaded.</param>
-    public ItemCollection2(ValidatedItem item)
+    /// <param name="store">Store whose product entries are loaded.</param>
+    public ItemCollection2(ValidatedItem store)
     {
         // The repository result is enumerated once here, so the collection holds a snapshot of the
         // entries present at construction; later changes in storage are not reflected.
-        IEnumerable<ItemPair> entries = ShoppingListRepository.GetStoreProductEntries(item);
+        IEnumerable<ItemPair> entries = ShoppingListRepository.GetStoreProductEntries(store);
         // The list is copied from the sequence, so adding to or clearing this collection never
         // alters what the repository returned.
         this.innerList = new List<ItemPair>(entries);
@@ -78,13 +78,13 @@ public sealed partial class ItemCollection2 : ICollection<ItemPair>, ICollection
     /// <summary>
     /// Copies to.
     /// </summary>
-    /// <param name="shoppingListCollectionProductListsArray">The shopping list collection product lists array.</param>
+    /// <param name="array">The array.</param>
     /// <param name="arrayIndex">Index of the array.</param>
-    public void CopyTo(ItemPair[] shoppingListCollectionProductListsArray, int arrayIndex)
+    public void CopyTo(ItemPair[] array, int arrayIndex)
     {
         // The destination must have room from arrayIndex for every entry, otherwise List.CopyTo
         // throws.
-        this.innerList.CopyTo(shoppingListCollectionProductListsArray, arrayIndex);
+        this.innerList.CopyTo(array, arrayIndex);
     }
 
     /// <summary>
