@@ -12,8 +12,7 @@ public sealed partial class ItemList : ICollection<ValidatedItem>, ICollection
 
     public ItemList()
     {
-        IEnumerable<ValidatedItem> stores = ShoppingListRepository.GetStores();
-        items = new List<ValidatedItem>(stores);
+        items = new List<ValidatedItem>(ShoppingListRepository.GetStores());
     }
 
     public ValidatedItem this[int index]
@@ -41,8 +40,7 @@ public sealed partial class ItemList : ICollection<ValidatedItem>, ICollection
 
     public void CopyTo(System.Array array, int index)
     {
-        ValidatedItem[] newArray = items.ToArray();
-        newArray.CopyTo(array, index);
+        items.ToArray().CopyTo(array, index);
     }
 
     public object SyncRoot

@@ -43,8 +43,7 @@ public sealed class ValidatedItemList : ICollection<ImportedItem>, ICollection
     {
         // Copying into a typed array first lets Array.CopyTo check element types against the
         // target array.
-        ImportedItem[] items = this._items.ToArray();
-        items.CopyTo(array, index);
+        this._items.ToArray().CopyTo(array, index);
     }
     public object SyncRoot
     {

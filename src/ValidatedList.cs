@@ -157,15 +157,14 @@ public sealed partial class ValidatedList : ICollection<ShoppingItem2>, System.C
 	/// <summary>
 	/// Copies to array.
 	/// </summary>
-	/// <param name="table">The table.</param>
+	/// <param name="array">The array.</param>
 	/// <param name="index">The index.</param>
 	[ParameterValidation]
-	public void CopyTo(Array table, int index)
+	public void CopyTo(Array array, int index)
 	{
 		// The copy goes through a typed array so the untyped ICollection overload can reach any
 		// compatible target array.
-		ShoppingItem2[] items = _items.ToArray();
-		items.CopyTo(table, index);
+		_items.ToArray().CopyTo(array, index);
 	}
 
 	/// <summary>
