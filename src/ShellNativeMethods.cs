@@ -25,7 +25,7 @@ internal static class ShellNativeMethods
 
 	/// <summary>Recognise a Gesture</summary>
 	[DllImport("aygshell.dll", EntryPoint="SHRecognizeGesture")]
-	internal static extern uint SHRecognizeGesture(NativeLayout p0);
+	internal static extern uint SHRecognizeGesture(NativeLayout gestureInfo);
 
 	#endregion
 }
